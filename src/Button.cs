@@ -1,0 +1,27 @@
+using UnityEngine;
+
+
+public enum ButtonState
+{
+	Normal = 0,
+	Disable = 1,
+	Actived = 2,
+};
+
+public enum Panels{
+	
+	PANEL_NONE = 0,
+	PANEL_GAME_BEGIN = 1,
+	PANEL_GAME_OVER = 2,
+	PANEL_GAME_PAUSED = 3,
+	PANEL_BUY = 4,
+	PANEL_VS = 5,
+	PANEL_GAME_OVER_VS = 6,
+	PANEL_PURCHASE = 7,
+	PANEL_WARNING = 8,
+	PANEL_RATE = 9,
+	PANEL_VS_ONLINE = 10,
+	PANEL_VS_ONLINE_GAMEOVER = 11,
+	PANEL_VS_ONLINE_REMATCH = 12,
+	PANEL_DIALOG_PROFILE = 13,
+}

@@ -1,0 +1,110 @@
+using UnityEngine;
+
+public class EquipManager : MonoBehaviour {
+	public UISprite[] sprites;
+	public UILabel text;
+	
+	public TweenAlpha actionText;
+	
+	public UISprite[] progressSprite;
+	
+	public int equipType = 0;
+	public UILabel[] label_quipData;
+	
+	private float[] progressSpriteAmount1;
+	private float[] progressSpriteAmount2;
+	private float[] progressSpriteAmount3;
+	
+	private string[] spriteNames;
+	
+	private int difficultyLevel = -1;
+	
+	private void ChangeText() {
+		text.text = spriteNames[difficultyLevel];
+		
+		actionText.from = 0;
+		actionText.to = 1;
+		actionText.duration = 0.2f;
+		
+		actionText.ResetToBeginning();
+		actionText.PlayForward();
+	}
+	
+	private void SetEquipData(int level) {
+		bool b = level != 0;
+		for ( int i = 0; i < 2; i++ ) {
+			label_quipData[i].transform.parent.gameObject.SetActive( b );
+		}
+		if ( equipType == 0 ) {
+			label_quipData[0].text = "+ " + (int)(Var.bowDistanceProgress[level]*100) + "%";
+			label_quipData[1].text = "+ " + (int)(Var.bowStabilityProgress[level]*100) + "%";
+		}
+		else if ( equipType == 1 ) {
+			label_quipData[0].text = "+ " + (int)(Var.arrowDistanceProgress[level]*100) + "%";
+			label_quipData[1].text = "+ " + (int)(Var.arrowStabilityProgress[level]*100) + "%";
+		}
+		else if ( equipType == 2 ) {
+			label_quipData[0].text = "+ " + (int)(Var.aimZoomProgress[level]*100) + "%";
+			label_quipData[1].text = "+ " + (int)(Var.aimStabilityProgress[level]*100) + "%";
+		}
+		
+		
+	}
+	
+	public void DisableInfo() {
+		for ( int i = 0; i < 2; i++ ) {
+			label_quipData[i].transform.parent.gameObject.SetActive( false );
+		}
+	}
+	
+	public void SetIndex(int level) {
+		difficultyLevel = level;
+		
+		SetEquipData( level );
+
+		for(int i = 0; i < sprites.Length; i++){
+			sprites[i].spriteName = "dian_2";
+		}
+		
+		sprites[level].spriteName ="dian_1";
+		
+		if(progressSprite != null){
+			for(int i = 0; i < progressSprite.Length;i++){
+				if(progressSprite[i] != null){
+					
+					if(i == 0 && progressSpriteAmount1 != null){
+						progressSprite[0].fillAmount = progressSpriteAmount1[level];
+					}
+					
+					if(i == 1 && progressSpriteAmount2 != null){
+						progressSprite[1].fillAmount = progressSpriteAmount2[level];
+					}
+					
+					if(i == 2 && progressSpriteAmount3 != null){
+						progressSprite[2].fillAmount = progressSpriteAmount3[level];
+					}
+					
+				}
+			}
+		}
+		
+		actionText.from = 1;
+		actionText.to = 0;
+		actionText.duration = 0.2f;
+		
+		actionText.ResetToBeginning();
+		actionText.PlayForward();
+		Invoke("ChangeText", actionText.delay + actionText.duration);
+	}
+	
+	public void SetProgressSpriteAmount( float[] aa , float[] bb , float[] cc ){
+		progressSpriteAmount1 = aa;
+		progressSpriteAmount2 = bb;
+		progressSpriteAmount3 = cc;
+	}
+	
+	public void SetTextNames(string[] names) {
+		spriteNames = names;
+	}
+	
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class FestivalDate : System.IComparable {
+	public int index;
+	public int start_date, end_date;
+	public bool is_festival;
+	
+	public FestivalDate( int index, int start_date, int end_date, int current_date ) {
+		this.index = index;
+		this.start_date = start_date;
+		this.end_date = end_date;
+		if ( current_date <= end_date && current_date >= start_date ) is_festival = true;
+		else is_festival = false;
+	}
+	
+	public int CompareTo( object yy ) {
+		FestivalDate yy2 = yy as FestivalDate;
+		if ( is_festival && !yy2.is_festival ) return -1;
+		if ( !is_festival && yy2.is_festival || index >= yy2.index ) return 1;
+		return -1;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+public enum Festivals {
+	NON_SORT,
+	NONE,
+	Christmas,
+};

@@ -1,0 +1,11 @@
+using UnityEngine;
+using System;
+
+public enum GameMode
+{
+	Single,
+	Vs,
+	Reward,
+	VsOnline,
+	Gift
+};

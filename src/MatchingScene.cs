@@ -1,0 +1,172 @@
+using UnityEngine;
+
+
+public class MatchingScene : MonoBehaviour
+{
+	const int STATE_ROLLING = 1;
+	const int STATE_SHOW_OPPO = 2;
+	const int STATE_SHOW_MONEY = 3;
+	
+	
+	public LevelScene levelScene;
+	public VsOnlineStageManager vsOnlineScene;
+	public Wheel oppoWheel;
+	public GameObject playerMine;
+	UISprite playerHeadA;
+	UILabel playerLevelA;
+	UILabel playerNameA;
+	UILabel playerCoinA;
+	public GameObject playerOppo;
+	UILabel playerLevelB;
+	UILabel playerNameB;
+	UILabel playerCoinB;
+	
+	public GameObject rewardObject;
+	GameObject rewardLight;
+	CoinEffect coinEffect;
+	
+	public UISprite spriteCountingDown;
+	public UILabel textCountingDown;
+
+	int state;
+	float time;
+	float totalTime;
+	int oppo_icon_index = -1;
+	float timeCoinLast = 2.1f;
+	
+	void Awake()
+	{
+		playerHeadA = playerMine.transform.Find("playerHead/head").GetComponent<UISprite>();
+		playerLevelA = playerMine.transform.Find("playerLevel").GetComponent<UILabel>();
+		playerLevelB = playerOppo.transform.Find("playerLevel").GetComponent<UILabel>();
+		playerNameA = playerMine.transform.Find("playerName").GetComponent<UILabel>();
+		playerNameB = playerOppo.transform.Find("playerName").GetComponent<UILabel>();
+		playerCoinA = playerMine.transform.Find("playerCoin").GetComponent<UILabel>();
+		playerCoinB = playerOppo.transform.Find("playerCoin").GetComponent<UILabel>();
+		
+		rewardLight = rewardObject.transform.Find("light").gameObject;
+		coinEffect = rewardObject.transform.GetComponent<CoinEffect>();
+	}
+
+    void ChangeState(int state)
+    {
+		this.state = state;
+		time = 0;
+        switch (state)
+        {
+            case STATE_ROLLING:
+                oppoWheel.StartRolling(18000000f, 0, 2);
+                oppoWheel.GetComponent<TweenAlpha>().enabled = false;
+                oppoWheel.GetComponent<UISprite>().alpha = 1;
+                
+				playerOppo.SetActiveRecursively(false);
+				rewardObject.SetActiveRecursively(false);
+				spriteCountingDown.gameObject.SetActiveRecursively(true);
+                break;
+            case STATE_SHOW_OPPO:
+				spriteCountingDown.gameObject.SetActiveRecursively(false);
+				ShowPlayerOppo();
+				break;
+        }
+    }
+
+    void OnEnable()
+    {
+		playerHeadA.spriteName = "head" + ItemManager.Instance().GetIconIndex(0);
+		playerHeadA.MakePixelPerfect();
+		playerLevelA.text = "Lv."+ItemManager.Instance().GetLevel(0);
+		playerNameA.text = ""+ItemManager.Instance().GetName(0);
+		playerCoinA.text = "*"+GameVar.EntryFee;
+
+		coinEffect.Init(false, GameVar.RewardCoin, 2.5f, true,playerMine.transform,playerOppo.transform,true,true);
+		ChangeState(STATE_ROLLING);
+    }
+
+    public void ShowMoneyEffect()
+    {
+        rewardObject.SetActiveRecursively(true);
+		rewardLight.SetActiveRecursively(false);
+		state = STATE_SHOW_MONEY;
+	}
+
+	void ShowPlayerOppo()
+	{
+		TweenAlpha a = oppoWheel.GetComponent<TweenAlpha>(); 
+		a.from = 1;
+		a.to = 0;
+		a.duration = 0.4f;
+		a.ResetToBeginning();
+		a.PlayForward();
+		
+		playerOppo.gameObject.SetActiveRecursively(true);
+		playerOppo.GetComponent<UIWidget>().alpha = 0;
+		UISprite sprite = playerOppo.transform.Find("playerHead/head").GetComponent<UISprite>();
+		sprite.spriteName = "head" + oppo_icon_index;
+		sprite.MakePixelPerfect();
+		playerLevelB.text = "Lv."+ItemManager.Instance().GetLevel(1);
+		playerNameB.text = ItemManager.Instance().GetName(1);
+		playerCoinB.text = "*"+GameVar.EntryFee;
+		
+		TweenAlpha b = playerOppo.GetComponent<TweenAlpha>(); 
+		b.from = 0;
+		b.to = 1;
+		b.duration = 0.4f;
+		b.ResetToBeginning();
+		b.PlayForward();
+		
+		Invoke("ShowMoneyEffect", 0.4f);
+	}
+
+	public void ShowResult()
+	{
+		oppo_icon_index = ItemManager.Instance().GetIconIndex(1);
+		oppoWheel.SetResult(oppo_icon_index);
+	}
+
+	void ShowTimeCountingDown()
+	{
+		textCountingDown.text = Utils.FormatTimeInt((int)time);
+	}
+
+	void Update()
+	{
+		if (state == STATE_ROLLING)
+		{
+			if (oppoWheel.GetState() == 4)
+			{
+                ChangeState(STATE_SHOW_OPPO);
+            }
+			else
+			{
+				time += Time.deltaTime;
+				
+				if (time > 58)
+				{
+					Platform.ShowToast(104);
+					vsOnlineScene.OnButtonClick(-100);
+				}  
+			}
+			ShowTimeCountingDown();
+		}
+		else if (state == STATE_SHOW_MONEY)
+		{
+			totalTime += Time.deltaTime;
+			
+			if (totalTime > timeCoinLast)
+			{
+				GameHelper.GotoGameScene(GameMode.VsOnline);
+			}
+			else
+			{
+				float ratio = totalTime / (timeCoinLast - 0.5f);
+				if (ratio >= 1.0f && rewardLight.active == false)
+				{
+					rewardLight.SetActiveRecursively(true);
+			    }
+			}
+		}
+	}
+
+
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface OnButtonClickListener
+{
+	void OnButtonClick(int buttonId);
+}

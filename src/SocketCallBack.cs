@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface SocketCallBack
+{
+	bool accept(int response_apicode);
+	void socketCallBack(RequestMessage request, ResponseMessage response);
+}

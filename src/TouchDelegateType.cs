@@ -1,0 +1,6 @@
+using UnityEngine;
+public enum TouchDelegateType
+{
+	NONE,
+	UI,
+}
