@@ -7,5 +7,6 @@ public enum GameMode
 	Vs,
 	Reward,
 	VsOnline,
-	Gift
+	Gift,
+	SinglePlayer = Single
 };

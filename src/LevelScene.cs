@@ -8,9 +8,6 @@
  * ad button and the achievement button in step with game state.
  */
 using UnityEngine;
-using Google.ProtocolBuffers;
-using GameModel;
-using GameModel.ProtoBuilder;
 
 public class LevelScene : MonoBehaviour, OnButtonClickListener {
 

@@ -1,0 +1,70 @@
+/*
+ * Plain stand-in for the ads SDK (banner, interstitial, rewarded ad, rating, exit). It logs and
+ * records each call in `calls`; nothing is shown, a rewarded ad is never completed, and OnExit
+ * quits the application.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RiseSdk
+{
+    static RiseSdk instance;
+
+    /* Each call, e.g. "ShowAd custom", "ShowRewardAd 51", "OnExit". */
+    public List<string> calls = new List<string>();
+
+    public static RiseSdk Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new RiseSdk();
+            }
+            return instance;
+        }
+    }
+
+    void Record(string call)
+    {
+        calls.Add(call);
+        Debug.Log("RiseSdk: " + call);
+    }
+
+    public void Init()
+    {
+        Record("Init");
+    }
+
+    public void ShowBanner(int pos)
+    {
+        Record("ShowBanner " + pos);
+    }
+
+    public void CloseBanner()
+    {
+        Record("CloseBanner");
+    }
+
+    public void ShowAd(string tag)
+    {
+        Record("ShowAd " + tag);
+    }
+
+    /* The ad is never completed, so no reward is given. */
+    public void ShowRewardAd(int id)
+    {
+        Record("ShowRewardAd " + id);
+    }
+
+    public void Rate()
+    {
+        Record("Rate");
+    }
+
+    public void OnExit()
+    {
+        Record("OnExit");
+        Application.Quit();
+    }
+}
