@@ -2,7 +2,194 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+    /*
+     * Scene 3: the player with the guns, the target (under MultiTargetMgr), the camera rig, the
+     * backdrops, and the interface with GameController, its panels and dialogs (closed). The
+     * player stands at the origin looking along +z; the raised gun's scope sits at x 0.085, y 1.66,
+     * and the target is laid out on that line (TargetSetPosition sets its distance).
+     */
     static void Game()
     {
+        new GameObject("VersionManage").AddComponent<VersionManage>();
+        new GameObject("InputManager").AddComponent<InputManager>();
+
+        // the player and the guns
+        GameObject player = new GameObject("Player");
+        PlayerAiming aiming = player.AddComponent<PlayerAiming>();
+        player.AddComponent<PlayerAnimation>();
+        player.AddComponent<AimInfoMgr>();
+        GameObject male = Child(player, "male");
+        male.AddComponent<Animation>();
+        PlayerChangeEquiptment maleEquipment = male.AddComponent<PlayerChangeEquiptment>();
+        GameObject female = Child(player, "female");
+        female.AddComponent<Animation>();
+        PlayerChangeEquiptment femaleEquipment = female.AddComponent<PlayerChangeEquiptment>();
+        GameObject guns = Child(player, "guns");
+        guns.AddComponent<ShakeEffect>();
+        GameObject[] gunModels = new GameObject[Var.MAX_BOWTYPE_COUNT];
+        for (int i = 0; i < gunModels.Length; i++)
+        {
+            gunModels[i] = Child(guns, "gun" + i);
+            GunInfoMgr gun = gunModels[i].AddComponent<GunInfoMgr>();
+            gun.totalGun = Child(gunModels[i], "totalGun");
+            gun.totalGun.transform.position = new Vector3(0.085f, 1.6f, 0.2f);
+            gun.totalGun.transform.eulerAngles = new Vector3(15f, 25f, 0f);
+            gun.animalGun = Child(gun.totalGun, "animalGun");
+            gun.miaozhunxin = Child(gun.animalGun, "miaozhunxin");
+            gun.miaozhunxin.transform.localPosition = new Vector3(0f, 0.06f, 0.25f);
+            gun.gunCameraPosAdjust = new Vector3(0f, 0f, -0.15f);
+            gun.gunEuler = Vector3.zero;
+        }
+        GameObject bullet = Child(player, "bullet");
+        Child(bullet, "tail").AddComponent<Rotator>();
+        aiming.arrowTransform = bullet.transform;
+        Child(player, "shotEffects").AddComponent<ParticleManager>();
+
+        // the target on the scope's line
+        GameObject targets = new GameObject("Targets");
+        MultiTargetMgr multiTargets = targets.AddComponent<MultiTargetMgr>();
+        TargetSetPosition targetSetPosition = targets.AddComponent<TargetSetPosition>();
+        targets.AddComponent<AddNewTarget>();
+        GameObject target = Child(targets, "target0");
+        target.transform.position = new Vector3(0.085f, 1.66f, 10f);
+        target.AddComponent<PlayerSetForzenTime>();
+        Child(target, "TargetCore");
+        Child(target, "tutorialCenter");
+        Child(target, "miaozhunjiaocheng");
+        HitRoundNumFlash rings = Child(target, "rings").AddComponent<HitRoundNumFlash>();
+        rings.human_big_rounds = new GameObject[10];
+        for (int i = 0; i < rings.human_big_rounds.Length; i++)
+        {
+            rings.human_big_rounds[i] = Child(rings.gameObject, "ring" + (i + 1));
+            rings.human_big_rounds[i].AddComponent<Renderer>();
+        }
+        multiTargets.all_targets = new GameObject[] { target };
+        targetSetPosition.target = target.transform;
+        aiming.curTargetTransform = target.transform;
+
+        // the camera rig: the main camera with CameraMove and its motion blur
+        GameObject rig = new GameObject("CameraRig");
+        GameObject mainCamera = Child(rig, "MainCamera");
+        mainCamera.tag = "MainCamera";
+        Camera camera = mainCamera.AddComponent<Camera>();
+        mainCamera.AddComponent<MotionBlur>();
+        CameraMove cameraMove = mainCamera.AddComponent<CameraMove>();
+        cameraMove.mCamera = camera;
+        cameraMove.cameraParent = rig.transform;
+        cameraMove.fakeCamera = Child(rig, "fakeCamera").transform;
+        cameraMove.blurCamera = Child(rig, "blurCamera").AddComponent<Camera>();
+        cameraMove.showCameraPos = Child(rig, "showCameraPos").transform;
+        cameraMove.showCameraPos.position = new Vector3(1.5f, 2.2f, 1f);
+        cameraMove.arrowTransform = bullet.transform;
+        cameraMove.arrowTailTransform = bullet.transform.Find("tail");
+        cameraMove.targetTransform = target.transform;
+        cameraMove.gameSpeedCurve0 = new AnimationCurve(new Keyframe(0f, 0.2f), new Keyframe(1f, 1f));
+        cameraMove.gameSpeedCurve1 = new AnimationCurve(new Keyframe(0f, 0.3f), new Keyframe(1f, 1f));
+        cameraMove.gameSpeedCurve2 = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.3f, 1f));
+
+        // the backdrops
+        GameObject environments = new GameObject("SceneManager");
+        SceneManager sceneManager = environments.AddComponent<SceneManager>();
+        sceneManager.scenes = new GameObject[Var.MAX_SCENE_COUNT];
+        for (int i = 0; i < Var.MAX_SCENE_COUNT; i++)
+        {
+            sceneManager.scenes[i] = Child(environments, "scene" + i);
+            Child(sceneManager.scenes[i], "clouds").AddComponent<EffectCloud>();
+        }
+        signMgr signs = Child(environments, "signs").AddComponent<signMgr>();
+        signs.signs = new GameObject[3];
+        signs.signs2 = new GameObject[3];
+
+        SoundManager sound = new GameObject("Sounds").AddComponent<SoundManager>();
+        sound.soundIds = new[] { SoundIds.SOUND_BUTTON, SoundIds.SOUND_LAGONG, SoundIds.SOUND_SHOOT, SoundIds.SOUND_TARGET,
+            SoundIds.SOUND_MISS, SoundIds.SOUND_WIN, SoundIds.SOUND_LOSE };
+        sound.audioSources = new AudioSource[sound.soundIds.Length];
+
+        // the interface
+        GameObject ui = new GameObject("GameScene");
+        GameObject uiCamera = Child(ui, "Camera");
+        uiCamera.AddComponent<Camera>().orthographic = true;
+        uiCamera.AddComponent<UICamera>();
+        GameController game = ui.AddComponent<GameController>();
+        game.playerTransform = player.transform;
+        game.targetTransform = target.transform;
+        game.playerChangeEquipmentMale = maleEquipment;
+        game.playerChangeEquipmentFemale = femaleEquipment;
+        game.bowMaterials = gunModels;
+        game.crossHairPos = Child(ui, "scope/crossHair").transform;
+        aiming.spriteTimeCountingDown_add = Child(ui, "scope/spriteTimeCountingDown_add").GetComponent<UISprite>();
+        aiming.spriteTimeCountingDownVs_add = Child(ui, "scope/spriteTimeCountingDownVs_add").GetComponent<UISprite>();
+
+        foreach (string dialog in new[] { "panelGameBegin", "panelBuyCoins", "panelGameOver", "panelGamePaused", "panelGameOverVS",
+            "dialogWarning", "panelRate" })
+        {
+            GameObject panel = Child(ui, dialog);
+            panel.AddComponent<DialogDismissListener>();
+            panel.SetActive(false);
+        }
+        foreach (string closed in new[] { "panelPurchase", "panelVSTurn", "panelVSTurnOnline", "dialogWarningPvp", "coinNotEnough",
+            "panelRight", "textTips", "panelTutorial", "effectShadow" })
+        {
+            Child(ui, closed).SetActive(false);
+        }
+        Child(ui, "panelVSTurn").AddComponent<SelfDismiss>();
+        Child(ui, "panelVSTurnOnline").AddComponent<SelfDismiss>();
+        GameObject profile = Child(ui, "dialogProfile");
+        profile.AddComponent<DialogProfile>();
+        profile.SetActive(false);
+
+        game.textGameBeginTip = new UILabel[3];
+        game.textGameBeginCount = new UILabel[3];
+        for (int i = 0; i < 3; i++)
+        {
+            game.textGameBeginTip[i] = Child(ui, "panelGameBegin/panel/tasks/task" + i).GetComponent<UILabel>();
+            game.textGameBeginCount[i] = Child(ui, "panelGameBegin/panel/tasks/task" + i + "/Label").GetComponent<UILabel>();
+        }
+
+        // the item buttons (no wind, zoom) and the item shop
+        game.buttonStabiliser = Child(ui, "panelRight/buttonStabiliser");
+        game.no_wind_count = Child(ui, "panelRight/buttonStabiliser/count");
+        game.buttonNavigator = Child(ui, "panelRight/buttonNavigator");
+        game.zoom_count = Child(ui, "panelRight/buttonNavigator/count");
+        GameObject shop = Child(ui, "dialogWarningShop");
+        game.items = new GameObject[8];
+        game.iteam_bg = new GameObject[8];
+        game.label_no_win_num = new UILabel[4];
+        game.label_no_win_price = new UILabel[4];
+        game.label_zoom_num = new UILabel[4];
+        game.label_zoom_price = new UILabel[4];
+        for (int i = 0; i < 8; i++)
+        {
+            GameObject item = Child(shop, "panel/item" + i);
+            game.items[i] = item;
+            game.iteam_bg[i] = Child(item, "bg");
+            UILabel count = Child(item, "num").GetComponent<UILabel>();
+            UILabel price = Child(item, "price").GetComponent<UILabel>();
+            if (i < 4)
+            {
+                game.label_no_win_num[i] = count;
+                game.label_no_win_price[i] = price;
+            }
+            else
+            {
+                game.label_zoom_num[i - 4] = count;
+                game.label_zoom_price[i - 4] = price;
+            }
+        }
+        game.label_cur_info = Child(shop, "panel/info").GetComponent<UILabel>();
+        game.label_cur_price = Child(shop, "panel/price").GetComponent<UILabel>();
+        game.btn_item_pay = Child(shop, "panel/Pay");
+
+        ProcessUIStarMgr stars = Child(ui, "panelGameUpper/stars").AddComponent<ProcessUIStarMgr>();
+        stars.starObj = new GameObject[3];
+
+        // the ready dialog before a level reached by Next
+        GameObject ready = Child(ui, "DialogReady");
+        DialogReady dialogReady = ready.AddComponent<DialogReady>();
+        dialogReady.pageIngame = true;
+        dialogReady.gamecontrol = game;
+        dialogReady.ReadyArrow = Child(ready, "ReadyArrow").AddComponent<ArrowTypeChanger>();
+        ready.SetActive(false);
+        game.DialogReady = dialogReady;
     }
 }

@@ -1,15 +1,29 @@
 /*
- * Holds the reticle of the current gun, which the scope camera looks at.
+ * Holds the reticle of the current gun, which the scope camera looks at; PlayerAiming sets it
+ * when the gun changes.
  */
-// Behaviour comes with issue [shooting]
 using UnityEngine;
 
 public class AimInfoMgr : MonoBehaviour
 {
     public GameObject miaozhunXin;
 
+    private static AimInfoMgr _instance;
+
     public static AimInfoMgr Instance
     {
-        get { return null; }
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = (AimInfoMgr)FindObjectOfType(typeof(AimInfoMgr));
+            }
+            return _instance;
+        }
+    }
+
+    private void Awake()
+    {
+        _instance = this;
     }
 }

@@ -85,7 +85,7 @@ public class DialogReady : MonoBehaviour, OnButtonClickListener
     {
         Gift.gameObject.SetActive(false);
         // Random.Range with int bounds excludes the upper bound, so the trial arrow id is 1 to 9,
-        // and it also indexes Var.arrowStability.
+        // and it also indexes Var.arrowStability, which holds all ten arrows.
         int i = Random.Range(1, 10);
         Try_ArrowId = i;
         ReadyArrow.gameObject.SetActiveRecursively(true);
@@ -122,7 +122,8 @@ public class DialogReady : MonoBehaviour, OnButtonClickListener
 
     public void init(int index)
     {
-    	
+        LevelIndex = index;
+        gameObject.SetActive(true);
     }
 
     void OnDisable()

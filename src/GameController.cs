@@ -948,6 +948,10 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 this.tutorialText.text = Var.tutorialText[0];
                 this.tutorialText.MakePixelPerfect();
             }
+            else if (GameVar.PressNextEnterScence)
+            {
+                DialogReady.init(GameVar.levelSmall);
+            }
             else
             {
                 ShowPanel(Panels.PANEL_GAME_BEGIN, true);
@@ -2169,7 +2173,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     this.panelGameBegin.transform.Find("panel/bottom/SpriteLeft/Score").GetComponent<UILabel>().text =
                         "" + GameVar.dataLevel.scoreTargetMax;
                     this.panelGameBegin.transform.Find("panel/bottom/SpriteRight/Score").GetComponent<UILabel>().text =
-                        "" + GameVar.GetLevelHighestScore(GameVar.levelBig, GameVar.levelSmall);
+                        "" + GameVar.GetNewLevelHighestScore(GameVar.levelSmall);
                     int currentUIIndex = 1;
                     this.textGameBeginTip[0].text = starStrings[3];
                     this.textGameBeginCount[0].text = "" + GameVar.dataLevel.scoreTarget;
@@ -2332,7 +2336,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                             btReward.gameObject.SetActiveRecursively(false);
                             btWin.gameObject.SetActiveRecursively(true);
                             btlose.gameObject.SetActiveRecursively(false);
-                            if (this.scoreTotalPlayer0 > GameVar.GetLevelHighestScore(GameVar.levelBig, GameVar.levelSmall))
+                            if (this.scoreTotalPlayer0 > GameVar.GetNewLevelHighestScore(GameVar.levelSmall))
                             {
                                 btWin.transform.Find("spriteLeft/newRecord").gameObject.SetActiveRecursively(true);
                                 Platform.FlurryLogEvent(0x44c + (GameVar.levelBig * 30) + GameVar.levelSmall);

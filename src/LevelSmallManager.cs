@@ -2,8 +2,8 @@
  * Fills the grid of 150 small levels each time it is enabled. For every index it works out lock
  * state, stars and cup from saved progress into a LevelSmallData, then applies that to the
  * pre-placed smallLevels object with the same index. A marker object is placed once at the newest
- * unlocked level, and the connecting lines beyond it are dimmed. Clicking an unlocked item passes
- * its index to LevelScene.SelectLevelSmall.
+ * unlocked level, and the connecting lines beyond it are dimmed. Clicking an unlocked item opens
+ * the ready dialog, whose Start passes its index to LevelScene.SelectLevelSmall.
  */
 using UnityEngine;
 
@@ -177,6 +177,6 @@ public class LevelSmallManager : MonoBehaviour, OnItemClickerListener {
 	}
 	
 	public void OnItemClick(int scrollViewId, int itemId) {
-		levelScene.SelectLevelSmall(itemId);
+		dialogReady.init(itemId);
 	}
 }

@@ -2,121 +2,560 @@
  * The shooting core on the player: takes the touches, raises the gun, aims, fires the bullet
  * and scores where it lands; also plays the computer opponent's shots, holds the equipped
  * gun, bullet and one-shot parts, the balloons left and the current target.
+ * A press in Idle raises the gun (StartTouching) for PlayerAnimation.TIME_LAGONG, then the scope
+ * is up (Touching): the drag turns the gun and the aim sways less the steadier the gear is. The
+ * release fires: the path is worked out at once from the aim ray through the crosshair, the wind
+ * and the gear's range, and the bullet flies it (Flying) to its score (Dead).
  */
-// Behaviour comes with issue [shooting]
+using System.Collections.Generic;
 using UnityEngine;
 
 public class PlayerAiming : MonoBehaviour
 {
+    const float DRAG_RATIO = 0.1f;      // aim degrees per dragged pixel, per degree of the view
+    const float SWAY_ANGLE = 0.6f;      // sway in degrees, divided by 1 + stability
+    const float WIND_DRIFT = 0.01f;     // sideways metres per metre of flight for a wind of 1
+    const float BULLET_SPEED = 25f;     // metres per second
+    const float RING_WIDTH = 0.06f;     // ring width of a target at scale 1; ten rings
+    const float MUZZLE = 0.5f;          // the bullet leaves this far along the aim ray
+    const float RAISE_SETTLE = 0.1f;    // the scope settles this long after the raise
+
+    // How much the bullet lowers the wind's effect, out of 10, as Var.arrowWarnTips says.
+    static readonly float[] windReduction = new float[] { 0f, 1f, 2f, 3f, 3.5f, 4f, 4.5f, 5f, 4.5f, 5f };
+
+    private static PlayerAiming _instance;
+
     public UISprite spriteTimeCountingDown_add;
     public UISprite spriteTimeCountingDownVs_add;
     public Transform arrowTransform;
     public Transform curTargetTransform;
+    public GameController gameController;
+    public CameraMove cameraMove;
+    public PlayerAnimation playerAnimation;
+
+    private GunInfoMgr gunInfo;
+    private int bowIndex;
+    private int arrowIndex;
+    private bool hasEquipNavigator;
+    private bool hasEquipStabilizer;
+    private int balloonCount;
+
+    private Vector3 pressPosition;
+    private Vector3 drag;
+    private bool dragged;
+    private bool released;
+    private float aimTime;
+    private float swayPhaseX;
+    private float swayPhaseY;
+    private bool releaseTextShown;
+
+    private bool computerShot;
+    private Vector3 flyingStart;
+    private Vector3 flyingEnd;
+    private Vector3 aimPoint;
+    private float flyingTime;
+    private float flyingProgress;
+    private bool hitGround;
+    private bool centerShoot;
+    private int shotScore;
+    private Transform shotTarget;
+    private readonly List<GameObject> stuckArrows = new List<GameObject>();
 
     public static PlayerAiming Instance()
     {
-        return null;
+        if (_instance == null)
+        {
+            _instance = (PlayerAiming)FindObjectOfType(typeof(PlayerAiming));
+        }
+        return _instance;
+    }
+
+    private void Awake()
+    {
+        _instance = this;
     }
 
     public GunInfoMgr getGunInfoMgr()
     {
-        return null;
+        return gunInfo;
     }
 
+    /* A new level or round: no bullets left in the targets, the next bullet loaded. */
     public void Init()
     {
+        DestroyAndDestoryArrows();
+        computerShot = false;
+        flyingProgress = 0f;
+        Reset();
     }
 
+    /* Entering Idle: the next bullet in the gun, the scope sprites and the spin off, the aim centred. */
     public void Reset()
     {
+        drag = Vector3.zero;
+        dragged = false;
+        released = false;
+        aimTime = 0f;
+        releaseTextShown = false;
+        spriteTimeCountingDown_add.gameObject.SetActive(false);
+        spriteTimeCountingDownVs_add.gameObject.SetActive(false);
+        Rotator rotator = arrowTransform.GetComponentInChildren<Rotator>();
+        if (rotator != null)
+        {
+            rotator.enabled = false;
+        }
+        if (gunInfo != null)
+        {
+            arrowTransform.parent = gunInfo.animalGun.transform;
+            arrowTransform.position = gunInfo.miaozhunxin.transform.position;
+            arrowTransform.rotation = gunInfo.animalGun.transform.rotation;
+        }
+        arrowTransform.gameObject.SetActive(true);
     }
 
     public void InitSomeTargets()
     {
+        MultiTargetMgr targets = MultiTargetMgr.Instance;
+        if (targets == null)
+        {
+            targets = (MultiTargetMgr)FindObjectOfType(typeof(MultiTargetMgr));
+        }
+        if (targets != null)
+        {
+            targets.InitMultiTargets();
+        }
     }
 
+    /* Called each frame the game takes input: the press, the drag and the release. */
     public void HandleTouchEvent()
     {
+        switch (gameController.arrowState)
+        {
+            case GameState.Prepare:
+                // The level is ready once nothing covers it; the tutorial waits for its touch.
+                if (!gameController.tutorialText.gameObject.activeInHierarchy || Input.GetMouseButtonDown(0))
+                {
+                    gameController.ChangeState(GameState.Idle);
+                }
+                break;
+
+            case GameState.Idle:
+                if (Input.GetMouseButtonDown(0) && gameController.ChangeState(GameState.StartTouching))
+                {
+                    pressPosition = Input.mousePosition;
+                    drag = Vector3.zero;
+                    released = false;
+                    aimTime = 0f;
+                    swayPhaseX = Random.value * 6.28f;
+                    swayPhaseY = Random.value * 6.28f;
+                    playerAnimation.PlayAnimation(PlayerAnimation.animation_lagong);
+                    PlaySound(SoundIds.SOUND_LAGONG);
+                }
+                break;
+
+            case GameState.StartTouching:
+            case GameState.Touching:
+                if (computerShot)
+                {
+                    break;
+                }
+                if (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0))
+                {
+                    Vector3 d = Input.mousePosition - pressPosition;
+                    if (d != drag)
+                    {
+                        dragged = true;
+                    }
+                    drag = d;
+                }
+                if (Input.GetMouseButtonUp(0))
+                {
+                    released = true;
+                }
+                break;
+        }
+    }
+
+    private void Update()
+    {
+        switch (gameController.arrowState)
+        {
+            case GameState.StartTouching:
+                if (!computerShot)
+                {
+                    aimTime += Time.deltaTime;
+                    if (aimTime >= PlayerAnimation.TIME_LAGONG + RAISE_SETTLE)
+                    {
+                        // the long press is learnt
+                        GameVar.SetTutorialOperateShowed(1);
+                        gameController.ChangeState(GameState.Touching);
+                    }
+                }
+                break;
+
+            case GameState.Touching:
+                if (!computerShot && !gameController.IsInState(GameState.Flying))
+                {
+                    aimTime += Time.deltaTime;
+                    Aim();
+                    if (dragged && !releaseTextShown && !GameVar.IsTutorialOperateShowed(2))
+                    {
+                        releaseTextShown = true;
+                        gameController.SetTutorialText(Var.tutorialText[3]);
+                    }
+                    if (released)
+                    {
+                        Fire();
+                    }
+                }
+                break;
+
+            case GameState.Flying:
+                Fly();
+                break;
+        }
+    }
+
+    /* The gun (and the scope camera on it) turned by the drag and the sway. */
+    private void Aim()
+    {
+        float perPixel = Camera.main.fieldOfView / Screen.height * DRAG_RATIO * Var.bowAimSpeedRatio[Index(bowIndex, Var.bowAimSpeedRatio.Length)];
+        float sway = SWAY_ANGLE / (1f + GetStability());
+        float yaw = drag.x * perPixel + sway * Mathf.Sin(aimTime * 1.3f + swayPhaseX);
+        float pitch = -drag.y * perPixel + sway * Mathf.Sin(aimTime * 1.7f + swayPhaseY);
+        gunInfo.totalGun.transform.eulerAngles = gunInfo.gunEuler + new Vector3(pitch, yaw, 0f);
+    }
+
+    /* The release: the shot's whole path and score are known now. */
+    private void Fire()
+    {
+        released = false;
+        Vector3 crossHair = UICamera.mainCamera.WorldToScreenPoint(gameController.crossHairPos.position);
+        Ray ray = Camera.main.ScreenPointToRay(crossHair);
+        Vector3 dir = ray.direction.normalized;
+
+        float wind = 0f;
+        if (!GameVar.isNoWindState)
+        {
+            wind = GameVar.airSpeed * (1f - windReduction[Index(arrowIndex, windReduction.Length)] / 10f);
+        }
+
+        Transform aimTarget = CurrentTarget();
+        float aimDistance = aimTarget.position.z - ray.origin.z;
+        aimPoint = ray.origin + dir * (aimDistance / dir.z);
+        flyingStart = ray.origin + dir * MUZZLE;
+        hitGround = false;
+        centerShoot = false;
+        shotTarget = null;
+
+        float range = GetRange();
+        if (range + 1f < aimTarget.position.z)
+        {
+            // falls short: on the ground at the end of its range
+            float t = (range - ray.origin.z) / dir.z;
+            Vector3 p = ray.origin + dir * t;
+            flyingEnd = new Vector3(p.x + wind * WIND_DRIFT * range, 0f, range);
+            hitGround = true;
+            shotScore = -1;
+        }
+        else if (hasEquipNavigator)
+        {
+            // the sight puts the bullet in the 10 ring
+            shotTarget = aimTarget;
+            flyingEnd = aimTarget.position;
+            centerShoot = true;
+            shotScore = 10;
+        }
+        else
+        {
+            shotScore = 0;
+            flyingEnd = PointAt(ray.origin, dir, aimTarget.position.z, wind);
+            float nearest = float.MaxValue;
+            foreach (Transform target in ShootableTargets())
+            {
+                Vector3 p = PointAt(ray.origin, dir, target.position.z, wind);
+                int score = ScoreAt(target, p);
+                if (score > 0 && target.position.z < nearest)
+                {
+                    nearest = target.position.z;
+                    shotTarget = target;
+                    shotScore = score;
+                    flyingEnd = p;
+                }
+            }
+            if (shotTarget != null)
+            {
+                centerShoot = Distance2D(flyingEnd, shotTarget.position) < RingWidth(shotTarget) * 0.5f;
+            }
+        }
+
+        gameController.AddArrow(-1);
+        StartFlight(gameController.IsLastArrow(shotScore) || shotScore >= 10 ? 0 : (hitGround ? 2 : 4));
+        PlaySound(SoundIds.SOUND_SHOOT);
+        playerAnimation.PlayAnimation(PlayerAnimation.animation_shoot);
+        if (cameraMove.shakeEffect != null)
+        {
+            cameraMove.shakeEffect.Shake();
+        }
+    }
+
+    /* The computer's shot in an offline match: the target centre plus the offset. */
+    public void SetVsTarget(bool isOpponentFirstShoot, Vector3 offset)
+    {
+        Reset();
+        computerShot = true;
+        Transform target = CurrentTarget();
+        flyingStart = gunInfo.miaozhunxin.transform.position;
+        flyingEnd = target.position + offset * (RingWidth(target) / RING_WIDTH);
+        aimPoint = flyingEnd;
+        hitGround = false;
+        shotScore = ScoreAt(target, flyingEnd);
+        shotTarget = shotScore > 0 ? target : null;
+        centerShoot = shotScore > 0 && Distance2D(flyingEnd, target.position) < RingWidth(target) * 0.5f;
+        StartFlight(isOpponentFirstShoot ? 0 : 4);
+        PlaySound(SoundIds.SOUND_SHOOT);
+    }
+
+    private void StartFlight(int flyingEffect)
+    {
+        flyingTime = Vector3.Distance(flyingStart, flyingEnd) / BULLET_SPEED;
+        flyingProgress = 0f;
+        arrowTransform.parent = transform;
+        arrowTransform.position = flyingStart;
+        arrowTransform.rotation = Quaternion.LookRotation(flyingEnd - flyingStart);
+        arrowTransform.gameObject.SetActive(true);
+        gameController.ChangeState(GameState.Flying);
+        cameraMove.InitSlowEffect(flyingEffect, flyingTime);
+    }
+
+    private void Fly()
+    {
+        flyingProgress = Mathf.Min(1f, flyingProgress + Time.deltaTime / flyingTime);
+        arrowTransform.position = Vector3.Lerp(flyingStart, flyingEnd, flyingProgress);
+        cameraMove.SlowUpdate(flyingProgress);
+        if (flyingProgress >= 1f && gameController.ChangeState(GameState.Dead))
+        {
+            Land();
+        }
+    }
+
+    /* The impact: the hit target, the stuck bullet, the score and the one-shot items used up. */
+    private void Land()
+    {
+        if (shotTarget != null)
+        {
+            GameObject core = shotTarget.Find("TargetCore").gameObject;
+            if (HitRoundNumFlash.Instance != null)
+            {
+                HitRoundNumFlash.Instance.SetRoundNumFlash(core, shotScore);
+            }
+            GameObject stuck = (GameObject)Instantiate(arrowTransform.gameObject);
+            stuck.transform.parent = shotTarget;
+            Rotator rotator = stuck.GetComponentInChildren<Rotator>();
+            if (rotator != null)
+            {
+                rotator.enabled = false;
+            }
+            stuckArrows.Add(stuck);
+            MultiTargetMgr.Instance.DisableShootTarget(core);
+            PlaySound(SoundIds.SOUND_TARGET);
+        }
+        else
+        {
+            PlaySound(SoundIds.SOUND_MISS);
+        }
+        arrowTransform.gameObject.SetActive(false);
+        if (!computerShot && shotScore > 0)
+        {
+            GameVar.SetRingCount(shotScore);
+        }
+        gameController.AddScore(shotScore);
+        if (!computerShot)
+        {
+            SetHasEquipNavigator(false);
+            SetHasEquipStabilizer(false);
+            GameVar.isNoWindState = false;
+            GameVar.isZoomLargeState = false;
+        }
+    }
+
+    private Vector3 PointAt(Vector3 origin, Vector3 dir, float z, float wind)
+    {
+        Vector3 p = origin + dir * ((z - origin.z) / dir.z);
+        p.x += wind * WIND_DRIFT * (z - origin.z);
+        return p;
+    }
+
+    /* 12 for the bull's eye, 10..1 by ring, 0 off the target. */
+    private int ScoreAt(Transform target, Vector3 point)
+    {
+        float width = RingWidth(target);
+        float r = Distance2D(point, target.position);
+        if (r < width * 0.2f)
+        {
+            return 12;
+        }
+        int score = 10 - (int)(r / width);
+        return score > 0 ? score : 0;
+    }
+
+    private float RingWidth(Transform target)
+    {
+        return RING_WIDTH * target.lossyScale.x;
+    }
+
+    private static float Distance2D(Vector3 a, Vector3 b)
+    {
+        float dx = a.x - b.x;
+        float dy = a.y - b.y;
+        return Mathf.Sqrt(dx * dx + dy * dy);
+    }
+
+    private Transform CurrentTarget()
+    {
+        return curTargetTransform != null ? curTargetTransform : gameController.targetTransform;
+    }
+
+    private List<Transform> ShootableTargets()
+    {
+        List<Transform> list = new List<Transform>();
+        MultiTargetMgr targets = MultiTargetMgr.Instance;
+        if (targets != null)
+        {
+            foreach (GameObject target in targets.all_targets)
+            {
+                if (target.activeInHierarchy)
+                {
+                    list.Add(target.transform);
+                }
+            }
+        }
+        if (list.Count == 0)
+        {
+            list.Add(CurrentTarget());
+        }
+        return list;
+    }
+
+    private float GetStability()
+    {
+        return Var.bowStability[Index(bowIndex, Var.bowStability.Length)]
+            + Var.arrowStability[Index(arrowIndex, Var.arrowStability.Length)]
+            + (hasEquipStabilizer ? 1f : 0f);
+    }
+
+    private float GetRange()
+    {
+        return Var.bowDistance[Index(bowIndex, Var.bowDistance.Length)] + Var.arrowDistance[Index(arrowIndex, Var.arrowDistance.Length)];
+    }
+
+    /* The stat tables are shorter than the gear lists: the last entry stands for the rest. */
+    private static int Index(int index, int length)
+    {
+        return Mathf.Clamp(index, 0, length - 1);
+    }
+
+    private void PlaySound(SoundIds sound)
+    {
+        if (gameController.soundManager != null)
+        {
+            gameController.soundManager.PlaySound(sound);
+        }
     }
 
     public void ChangeBowIndex(int bowIndex)
     {
+        this.bowIndex = bowIndex;
+        foreach (PlayerChangeEquiptment equipment in GetComponentsInChildren<PlayerChangeEquiptment>())
+        {
+            equipment.ChangeBow(bowIndex);
+            gunInfo = equipment.bows[Index(bowIndex, equipment.bows.Length)].GetComponent<GunInfoMgr>();
+        }
+        AimInfoMgr.Instance.miaozhunXin = gunInfo.miaozhunxin;
     }
 
     public void ChangeArrowIndex(int arrowIndex)
     {
+        this.arrowIndex = arrowIndex;
     }
 
     public Vector3 GetTargetAimPosition()
     {
-        return Vector3.zero;
+        return CurrentTarget().position;
     }
 
     public Vector3 GetFlyingStartPosition()
     {
-        return Vector3.zero;
+        return flyingStart;
     }
 
     public Vector3 GetFlyingEndPosition()
     {
-        return Vector3.zero;
+        return flyingEnd;
     }
 
+    /* The aimed point, at the target's distance. */
     public Vector3 getLastAimDirection()
     {
-        return Vector3.zero;
+        return aimPoint;
     }
 
     public bool isArrowHitGround()
     {
-        return false;
+        return hitGround;
     }
 
     public bool IsTargetCenterShoot()
     {
-        return false;
+        return centerShoot;
     }
 
     public bool IsDistanceNotEnough()
     {
-        return false;
+        return GetRange() + 1f < CurrentTarget().position.z;
     }
 
     public bool HasEquipNavigator()
     {
-        return false;
+        return hasEquipNavigator;
     }
 
     public void SetHasEquipNavigator(bool hasEquip)
     {
+        hasEquipNavigator = hasEquip;
     }
 
     public bool HasEquipStabilizer()
     {
-        return false;
+        return hasEquipStabilizer;
     }
 
     public void SetHasEquipStabilizer(bool hasEquip)
     {
+        hasEquipStabilizer = hasEquip;
     }
 
     public int GetBalloonCount()
     {
-        return 0;
+        return balloonCount;
     }
 
     public void SetBalloonCount(int count)
     {
+        balloonCount = count;
     }
 
+    /* Clears the bullets stuck in the targets. */
     public void DestroyAndDestoryArrows()
     {
+        foreach (GameObject stuck in stuckArrows)
+        {
+            Destroy(stuck);
+        }
+        stuckArrows.Clear();
     }
 
-    public void SetVsTarget(bool isOpponentFirstShoot, Vector3 offset)
-    {
-    }
-
+    // The chat bubbles of an online match come with issue [versus].
     public void CheckChat0()
     {
     }

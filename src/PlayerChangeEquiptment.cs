@@ -1,7 +1,6 @@
 /*
- * Shows the equipped gun model, one of bows, on a character.
+ * Shows the equipped gun model, one of bows, on a character; the others are hidden.
  */
-// Behaviour comes with issue [shooting]
 using UnityEngine;
 
 public class PlayerChangeEquiptment : MonoBehaviour
@@ -10,5 +9,9 @@ public class PlayerChangeEquiptment : MonoBehaviour
 
     public void ChangeBow(int bowIndex)
     {
+        for (int i = 0; i < bows.Length; i++)
+        {
+            bows[i].SetActive(i == Mathf.Clamp(bowIndex, 0, bows.Length - 1));
+        }
     }
 }

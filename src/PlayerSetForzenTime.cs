@@ -1,7 +1,7 @@
 /*
- * Holds the fixed x and z at which the distance signs are placed.
+ * Sits on the target and holds the fixed x and z at which the distance signs are placed: when
+ * the target is set at a new distance they are taken from it and the signs are placed again.
  */
-// Behaviour comes with issue [shooting]
 using UnityEngine;
 
 public class PlayerSetForzenTime : MonoBehaviour
@@ -10,4 +10,23 @@ public class PlayerSetForzenTime : MonoBehaviour
 
     public float forzenX;
     public float forzenZ;
+
+    private void Awake()
+    {
+        _instance = this;
+    }
+
+    private void LateUpdate()
+    {
+        Vector3 position = transform.position;
+        if (position.z != forzenZ)
+        {
+            forzenX = position.x;
+            forzenZ = position.z;
+            if (signMgr._instance != null)
+            {
+                signMgr._instance.setSigns();
+            }
+        }
+    }
 }

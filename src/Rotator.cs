@@ -1,10 +1,14 @@
 /*
  * Spins its object about its axis at speed degrees per second while enabled.
  */
-// Behaviour comes with issue [shooting]
 using UnityEngine;
 
 public class Rotator : MonoBehaviour
 {
     public float speed;
+
+    private void Update()
+    {
+        transform.localRotation = transform.localRotation * Quaternion.AngleAxis(speed * Time.deltaTime, Vector3.forward);
+    }
 }

@@ -205,10 +205,10 @@ using UnityEngine;
                 }
                 else if (shopStatus == 2)
                 {
-                    if (GameVar.GetUserCoins() >= Var.partsPrices[indexParts])
+                    if (GameVar.GetUserCoins() >= Var.miaoZhunJingPrices[indexParts])
                     {
 						Platform.FlurryLogEvent(3040 + indexParts);
-                        GameVar.ShoppingBuy(2, indexParts, Var.partsPrices[indexParts]);
+                        GameVar.ShoppingBuy(2, indexParts, Var.miaoZhunJingPrices[indexParts]);
                         GameVar.ShoppingBuy(2, indexParts, 0);
                         ShowParts(indexParts);
                     }

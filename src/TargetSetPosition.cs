@@ -1,13 +1,44 @@
 /*
- * Places the level's target (or balloons) and tells how many balloons there are.
+ * Places the level's target at its distance (from the level table), keeping its laid-out
+ * height and side, and swings it from side to side while the level has a moving target
+ * (targetType 1). Tells how many things there are to shoot.
  */
-// Behaviour comes with issue [shooting]
 using UnityEngine;
 
 public class TargetSetPosition : MonoBehaviour
 {
+    public Transform target;
+    public float moveWidth = 1.5f;      // metres to each side
+    public float movePeriod = 4f;       // seconds for a swing there and back
+
+    private bool placed;
+    private Vector3 layout;
+    private bool moving;
+    private float moveTime;
+
     public int InitPositions()
     {
-        return 0;
+        if (!placed)
+        {
+            layout = target.position;
+            placed = true;
+        }
+        DataLevel level = GameVar.dataLevel;
+        float distance = (level != null && level.distance > 0f) ? level.distance : layout.z;
+        target.position = new Vector3(layout.x, layout.y, distance);
+        moving = level != null && level.targetType == 1 && GameVar.gameMode == GameMode.Single;
+        moveTime = 0f;
+        return 1;
+    }
+
+    private void Update()
+    {
+        if (!moving)
+        {
+            return;
+        }
+        moveTime += Time.deltaTime;
+        Vector3 p = target.position;
+        target.position = new Vector3(layout.x + moveWidth * Mathf.Sin(moveTime * 2f * Mathf.PI / movePeriod), p.y, p.z);
     }
 }

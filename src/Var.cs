@@ -169,7 +169,7 @@ public class Var
         2f,
         3f,
         4.5f,
-        5f
+        5f, 5f, 5f, 5f, 5f, 5f
     };
     public static int arrowStabilityMax = 5;
     public static float[] arrowStabilityProgress = new float[] {
@@ -199,7 +199,7 @@ public class Var
         5,
         10,
         15,
-        20
+        20, 20, 20, 20, 20, 20
     };
     public static float[] arrowDistanceProgress = new float[] {
         0.1f,

@@ -50,6 +50,7 @@ public static class TestKit
         info.RedirectStandardInput = true;
         info.RedirectStandardOutput = true;
         info.RedirectStandardError = true;
+        info.StandardInputEncoding = new System.Text.UTF8Encoding(false);
         info.Environment["PLAYERPREFS"] = prefsFile;
         using (Process p = Process.Start(info))
         {
