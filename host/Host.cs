@@ -82,7 +82,7 @@ public static class Host
         return "unknown command: " + line + "\n";
     }
 
-    /* Each active object under path (all scene roots when empty), with its label text or sprite name. */
+    /* Each active object under path (all scene roots when empty), with its enabled labels and sprites. */
     public static string Show(string path)
     {
         StringBuilder sb = new StringBuilder();
@@ -114,6 +114,10 @@ public static class Host
         sb.Append(' ', depth * 2).Append(t.name);
         foreach (UIWidget w in t.gameObject.GetComponents<UIWidget>())
         {
+            if (!w.enabled)
+            {
+                continue;
+            }
             if (w is UILabel)
             {
                 sb.Append(" \"").Append(((UILabel)w).text).Append('"');

@@ -95,6 +95,7 @@ public static partial class Scenes
         {
             sceneManager.scenes[i] = Child(environments, "scene" + i);
             Child(sceneManager.scenes[i], "clouds").AddComponent<EffectCloud>();
+            EnvironmentProps(sceneManager.scenes[i], i);
         }
         signMgr signs = Child(environments, "signs").AddComponent<signMgr>();
         signs.signs = new GameObject[3];
@@ -191,5 +192,6 @@ public static partial class Scenes
         dialogReady.ReadyArrow = Child(ready, "ReadyArrow").AddComponent<ArrowTypeChanger>();
         ready.SetActive(false);
         game.DialogReady = dialogReady;
+        GameProps(player, mainCamera, ui);
     }
 }

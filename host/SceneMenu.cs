@@ -16,9 +16,11 @@ public static partial class Scenes
         {
             sceneManager.scenes[i] = Child(environments, "scene" + i);
             Child(sceneManager.scenes[i], "clouds").AddComponent<EffectCloud>();
+            EnvironmentProps(sceneManager.scenes[i], i);
         }
 
         GameObject root = new GameObject("MenuScene");
+        MenuBackdrop(root);
         foreach (string panel in new[] { "panelSetting", "panelAchievement", "panelExit", "panelPurchase", "dialogWarning" })
         {
             Child(root, panel).SetActive(false);

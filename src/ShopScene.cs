@@ -625,5 +625,14 @@ using UnityEngine;
 
         private void UpdateInfoText()
         {
+            UILabel info = textInfo.GetComponent<UILabel>();
+            if (shopStatus == 0)
+                info.text = Var.bowDesp[indexBow];
+            else if (shopStatus == 1)
+                info.text = Var.arrowDesp[indexArrow];
+            else if (shopStatus == 2)
+                info.text = Var.partDesp[indexParts];
+            else if (shopStatus == 3)
+                info.text = Var.characterDesp[indexCharacter];
         }
     }
