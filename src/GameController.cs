@@ -1094,6 +1094,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 {
                     this.ShowPanel(Panels.PANEL_BUY, false);
                     this.arrowCountPlayer0 += Var.BUY_ARROW_COUNT;
+                    this.UpdateGameText();
                     GameVar.SaveCoins(-Var.BUY_COIN_COST);
                     if (GameVar.gameMode != GameMode.Vs)
                     {
