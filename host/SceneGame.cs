@@ -6,12 +6,16 @@ public static partial class Scenes
      * Scene 3: the player with the guns, the target (under MultiTargetMgr), the camera rig, the
      * backdrops, and the interface with GameController, its panels and dialogs (closed). The
      * player stands at the origin looking along +z; the raised gun's scope sits at x 0.085, y 1.66,
-     * and the target is laid out on that line (TargetSetPosition sets its distance).
+     * and the target is laid out on that line (TargetSetPosition sets its distance, and that of
+     * the balloon board of the reward and gift levels).
      */
     static void Game()
     {
         new GameObject("VersionManage").AddComponent<VersionManage>();
         new GameObject("InputManager").AddComponent<InputManager>();
+        // the online match's lightmap, there before GameController starts an online level
+        SetLightMap lightMap = new GameObject("LightMap").AddComponent<SetLightMap>();
+        lightMap._lightmap = new Texture2D();
 
         // the player and the guns
         GameObject player = new GameObject("Player");
@@ -67,6 +71,21 @@ public static partial class Scenes
         targetSetPosition.target = target.transform;
         aiming.curTargetTransform = target.transform;
 
+        // the balloon board of the reward and gift levels, its middle row on the scope's line
+        GameObject board = new GameObject("Balloons");
+        board.transform.position = new Vector3(0.085f, 0.46f, 10f);
+        BalloonPatternManager pattern = Child(board, "pattern").AddComponent<BalloonPatternManager>();
+        pattern.table = Engine.Asset(new GameObject("table"));
+        pattern.balloonPrefabs = new GameObject[3];
+        for (int i = 0; i < pattern.balloonPrefabs.Length; i++)
+        {
+            GameObject balloon = new GameObject("balloon" + i);
+            balloon.AddComponent<BalloonEffect>();
+            Child(balloon, "body").AddComponent<DestroyByContract>();
+            pattern.balloonPrefabs[i] = Engine.Asset(balloon);
+        }
+        targetSetPosition.balloonPatternManager = pattern;
+
         // the camera rig: the main camera with CameraMove and its motion blur
         GameObject rig = new GameObject("CameraRig");
         GameObject mainCamera = Child(rig, "MainCamera");
@@ -103,7 +122,7 @@ public static partial class Scenes
 
         SoundManager sound = new GameObject("Sounds").AddComponent<SoundManager>();
         sound.soundIds = new[] { SoundIds.SOUND_BUTTON, SoundIds.SOUND_LAGONG, SoundIds.SOUND_SHOOT, SoundIds.SOUND_TARGET,
-            SoundIds.SOUND_MISS, SoundIds.SOUND_WIN, SoundIds.SOUND_LOSE };
+            SoundIds.SOUND_MISS, SoundIds.SOUND_WIN, SoundIds.SOUND_LOSE, SoundIds.SOUND_BALLOON };
         sound.audioSources = new AudioSource[sound.soundIds.Length];
 
         // the interface

@@ -229,14 +229,42 @@ public static partial class Scenes
         dialog.SetActive(false);
     }
 
-    /* The online-versus panel and its matching screen (their behaviour is the versus issue's). */
+    /* The online-versus panel: the five stages, stage1 to stage5 (fee, reward, the bull's-eye
+       mark and the selected mark), and the matching screen: the player, the rolling icon, the
+       opponent with its own fade, the reward with its coins and light, and the wait counter. */
     static void VsOnline(GameObject root)
     {
         GameObject panel = Child(root, "panelVSOnlineSelect");
-        panel.AddComponent<VsOnlineStageManager>();
+        VsOnlineStageManager manager = panel.AddComponent<VsOnlineStageManager>();
+        for (int i = 0; i < manager.stages.Length; i++)
+        {
+            GameObject stage = Child(panel, "stage" + (i + 1));
+            stage.GetComponent<UIButton>();
+            foreach (string part in new[] { "fee", "reward" })
+            {
+                Child(stage, part).GetComponent<UILabel>();
+            }
+            Sprite(Child(stage, "bulleye"), "bulleye");
+            Sprite(Child(stage, "selected"), "selected");
+            manager.stages[i] = stage;
+        }
         GameObject matching = Child(panel, "matching");
         matching.AddComponent<MatchingScene>();
         Child(matching, "oppoWheel").AddComponent<Wheel>();
+        foreach (string player in new[] { "playerMine", "playerOppo" })
+        {
+            Child(matching, player + "/playerHead/head").GetComponent<UISprite>();
+            foreach (string label in new[] { "playerLevel", "playerName", "playerCoin" })
+            {
+                Child(matching, player + "/" + label).GetComponent<UILabel>();
+            }
+        }
+        Child(matching, "playerOppo").GetComponent<TweenAlpha>();
+        CoinReward(Child(matching, "rewardObject"));
+        LightTween(Child(matching, "rewardObject/light"));
+        Child(matching, "rewardObject/Label").GetComponent<UILabel>();
+        Sprite(Child(matching, "spriteCountingDown"), "countingDown");
+        Child(matching, "textCountingDown").GetComponent<UILabel>();
         matching.SetActive(false);
         panel.SetActive(false);
     }

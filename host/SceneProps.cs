@@ -127,15 +127,12 @@ public static partial class Scenes
     }
 
     /*
-     * The game scene's own pieces: the online match's lightmap, the hurt overlay, the reward of
+     * The game scene's own pieces: the hurt overlay, the reward of
      * the online game over, the effects' rig that follows the main camera, the test shot effect
      * at the first gun and the test cubes.
      */
     public static void GameProps(GameObject player, GameObject mainCamera, GameObject ui)
     {
-        SetLightMap lightMap = new GameObject("LightMap").AddComponent<SetLightMap>();
-        lightMap._lightmap = new Texture2D();
-
         HurtFadeController hurt = Child(ui, "hurtFade").AddComponent<HurtFadeController>();
         hurt.hurtFadeSprites = new UISprite[2];
         CoinReward(Child(ui, "panelVSOnlineGameOver/rewardBg"));

@@ -1,7 +1,7 @@
 /*
  * A player of an online match, self or opponent: level, wins and best win streak; the self
  * player keeps the experience total, saved under "expTotal_" as a decimal string, and its
- * name and icon.
+ * name and icon; the opponent is the computer's, with the bow it plays.
  */
 using UnityEngine;
 
@@ -15,6 +15,7 @@ namespace zenradex
         public string name;
         public int icon_index;
         public int exp;
+        public int bow_index;
 
         static CCPlayer self;
         static CCPlayer opponent;
@@ -49,8 +50,12 @@ namespace zenradex
         /* The opponent of the current match; none until a match sets one. */
         public static CCPlayer GetOpponent()
         {
-            // The match part (who the opponent is) comes with issue [versus].
             return opponent;
+        }
+
+        public static void SetOpponent(CCPlayer player)
+        {
+            opponent = player;
         }
 
         /* Adds experience and saves the new total at once. */

@@ -520,12 +520,14 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     {
                         GameHelper.DismissDialog(this.dialogProfile);
                     }
+                    if (GameVar.gameResult == 1)
+                    {
+                    	ItemManager.Instance().SetReward(GameVar.RewardCoin, GameVar.RewardExp);
+                    }
                     ShowPanel(Panels.PANEL_VS_ONLINE_GAMEOVER, true);
                     GameVar.pvpTimes++;
                     if (GameVar.gameResult == 1)
                     {
-                    	ItemManager.Instance().SetReward(GameVar.RewardCoin, GameVar.RewardExp);
-						
 						GameVar.SaveCoins(GameVar.RewardCoin);
                         string ss = PlayerPrefs.GetString("expTotal_");
                         int before = ItemManager.GetLevelFromExp(int.Parse(ss));

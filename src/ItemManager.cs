@@ -2,6 +2,9 @@
  * The online-match store: self (0) and opponent (1) with name, icon, level and bow, the arenas,
  * the last match's reward, the achievement awards collected, and whether the opponent left.
  * Levels come from the experience total: level n starts at 50 * n * (n - 1) experience.
+ * No server stands behind it: EnterMatch holds the entry fee and, after a short wait, matches the
+ * player with a computer opponent (or the same one again for a rematch) and hands the answer on
+ * as the server's would come; releasing the opponent while still waiting gives the fee back.
  */
 using UnityEngine;
 using zenradex;
@@ -10,7 +13,15 @@ public class ItemManager
 {
     public static bool is_oppo_left = false;
 
+    static readonly string[] opponentNames = new string[] { "Hawk", "Ranger", "Viper", "Falcon", "Shadow", "Wolf", "Ghost", "Eagle" };
+
     static ItemManager instance;
+
+    int rewardCoin;
+    int rewardExp;
+    int feeHeld;
+    int matchSearch;
+    bool searching;
 
     CCPlayer[] players = new CCPlayer[2];
     CCMap[] maps;
@@ -52,7 +63,13 @@ public class ItemManager
 
     public void ReleaseOpponentData()
     {
+        if (searching)
+        {
+            searching = false;
+            GameVar.SaveCoins(feeHeld);
+        }
         players[Var.ID_OPPO] = null;
+        CCPlayer.SetOpponent(null);
         is_oppo_left = false;
     }
 
@@ -84,9 +101,55 @@ public class ItemManager
         return maps[Mathf.Clamp(contestType - 1, 0, maps.Length - 1)];
     }
 
+    /* Asks for a match at the arena GameVar.SetMatchResponse set up: the entry fee is held now. */
     public void EnterMatch()
     {
-        // The match part comes with issue [versus].
+        MonoBehaviour scene = LevelScene.Instance();
+        if (scene == null)
+        {
+            scene = GameController.Instance();
+        }
+        feeHeld = GameVar.EntryFee;
+        GameVar.SaveCoins(-feeHeld);
+        SetReward(0, 0);
+        searching = true;
+        matchSearch++;
+        scene.StartCoroutine(FindOpponent(matchSearch, Random.Range(1.5f, 3.5f)));
+    }
+
+    System.Collections.IEnumerator FindOpponent(int search, float wait)
+    {
+        yield return new WaitForSeconds(wait);
+        if (!searching || search != matchSearch)
+        {
+            yield break;
+        }
+        searching = false;
+        if (CCPlayer.GetOpponent() == null || is_oppo_left)
+        {
+            CCPlayer.SetOpponent(NewOpponent(GetPlayer(Var.ID_SELF).level));
+        }
+        is_oppo_left = false;
+        GameVar.SetMatchResponse(new CCMatchResponse());
+        if (LevelScene.Instance() != null)
+        {
+            LevelScene.Instance().OnMatchResultReceived();
+        }
+        else
+        {
+            GameHelper.GotoGameScene(GameMode.VsOnline);
+        }
+    }
+
+    /* A computer opponent a few levels around the player's, with a bow its level could have bought. */
+    static CCPlayer NewOpponent(int selfLevel)
+    {
+        CCPlayer opponent = new CCPlayer();
+        opponent.level = Mathf.Max(1, selfLevel + Random.Range(-2, 3));
+        opponent.name = opponentNames[Random.Range(0, opponentNames.Length)] + Random.Range(10, 100);
+        opponent.icon_index = Random.Range(0, Var.MAX_ICON_COUNT);
+        opponent.bow_index = Random.Range(0, Mathf.Min(opponent.level / 10 + 2, 5));
+        return opponent;
     }
 
     /* Self's achievement progress, read again at a match start. */
@@ -140,23 +203,30 @@ public class ItemManager
         return (player.exp - start) * 1f / (ExpOfLevel(player.level + 1) - start);
     }
 
-    // The match part below (bows, the match reward) comes with issue [versus].
+    /* Self plays the bow equipped; the opponent the one it came with. */
     public int GetBowIndex(int who)
     {
-        return 0;
+        if (who == Var.ID_SELF)
+        {
+            return GameVar.GetBowEquipIndex();
+        }
+        return GetPlayer(who).bow_index;
     }
 
+    /* The last match's reward; a new match starts with none. */
     public void SetReward(int coins, int exp)
     {
+        rewardCoin = coins;
+        rewardExp = exp;
     }
 
     public int GetRewardCoin()
     {
-        return 0;
+        return rewardCoin;
     }
 
     public int GetRewardExpr()
     {
-        return 0;
+        return rewardExp;
     }
 }

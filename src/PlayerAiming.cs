@@ -5,7 +5,8 @@
  * A press in Idle raises the gun (StartTouching) for PlayerAnimation.TIME_LAGONG, then the scope
  * is up (Touching): the drag turns the gun and the aim sways less the steadier the gear is. The
  * release fires: the path is worked out at once from the aim ray through the crosshair, the wind
- * and the gear's range, and the bullet flies it (Flying) to its score (Dead).
+ * and the gear's range, and the bullet flies it (Flying) to its score (Dead); in a balloon level
+ * it flies to the first balloon on its path, which bursts.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,6 +20,7 @@ public class PlayerAiming : MonoBehaviour
     const float RING_WIDTH = 0.06f;     // ring width of a target at scale 1; ten rings
     const float MUZZLE = 0.5f;          // the bullet leaves this far along the aim ray
     const float RAISE_SETTLE = 0.1f;    // the scope settles this long after the raise
+    const float BALLOON_RADIUS = 0.6f;  // a balloon's radius at scale 1
 
     // How much the bullet lowers the wind's effect, out of 10, as Var.arrowWarnTips says.
     static readonly float[] windReduction = new float[] { 0f, 1f, 2f, 3f, 3.5f, 4f, 4.5f, 5f, 4.5f, 5f };
@@ -32,6 +34,7 @@ public class PlayerAiming : MonoBehaviour
     public GameController gameController;
     public CameraMove cameraMove;
     public PlayerAnimation playerAnimation;
+    public BalloonPatternManager balloonPatternManager;
 
     private GunInfoMgr gunInfo;
     private int bowIndex;
@@ -59,6 +62,7 @@ public class PlayerAiming : MonoBehaviour
     private bool centerShoot;
     private int shotScore;
     private Transform shotTarget;
+    private DestroyByContract shotBalloon;
     private readonly List<GameObject> stuckArrows = new List<GameObject>();
 
     public static PlayerAiming Instance()
@@ -247,6 +251,7 @@ public class PlayerAiming : MonoBehaviour
         hitGround = false;
         centerShoot = false;
         shotTarget = null;
+        shotBalloon = null;
 
         float range = GetRange();
         if (range + 1f < aimTarget.position.z)
@@ -257,6 +262,10 @@ public class PlayerAiming : MonoBehaviour
             flyingEnd = new Vector3(p.x + wind * WIND_DRIFT * range, 0f, range);
             hitGround = true;
             shotScore = -1;
+        }
+        else if (GameVar.gameMode == GameMode.Reward || GameVar.gameMode == GameMode.Gift)
+        {
+            FireAtBalloons(ray.origin, dir, aimTarget.position.z, wind);
         }
         else if (hasEquipNavigator)
         {
@@ -360,7 +369,7 @@ public class PlayerAiming : MonoBehaviour
             MultiTargetMgr.Instance.DisableShootTarget(core);
             PlaySound(SoundIds.SOUND_TARGET);
         }
-        else
+        else if (shotBalloon == null)
         {
             PlaySound(SoundIds.SOUND_MISS);
         }
@@ -369,13 +378,41 @@ public class PlayerAiming : MonoBehaviour
         {
             GameVar.SetRingCount(shotScore);
         }
-        gameController.AddScore(shotScore);
+        if (shotBalloon != null)
+        {
+            // the balloon scores itself
+            shotBalloon.OnBulletReached();
+            shotBalloon = null;
+        }
+        else
+        {
+            gameController.AddScore(shotScore);
+        }
         if (!computerShot)
         {
             SetHasEquipNavigator(false);
             SetHasEquipStabilizer(false);
             GameVar.isNoWindState = false;
             GameVar.isZoomLargeState = false;
+        }
+    }
+
+    /* A balloon level: the nearest balloon whose round the path crosses ends the flight there. */
+    private void FireAtBalloons(Vector3 origin, Vector3 dir, float boardZ, float wind)
+    {
+        shotScore = 0;
+        flyingEnd = PointAt(origin, dir, boardZ, wind);
+        float nearest = float.MaxValue;
+        foreach (DestroyByContract balloon in balloonPatternManager.GetComponentsInChildren<DestroyByContract>())
+        {
+            Transform t = balloon.transform;
+            Vector3 p = PointAt(origin, dir, t.position.z, wind);
+            if (Distance2D(p, t.position) < BALLOON_RADIUS * t.lossyScale.x && t.position.z < nearest)
+            {
+                nearest = t.position.z;
+                shotBalloon = balloon;
+                flyingEnd = p;
+            }
         }
     }
 

@@ -1,13 +1,16 @@
 /*
  * Places the level's target at its distance (from the level table), keeping its laid-out
  * height and side, and swings it from side to side while the level has a moving target
- * (targetType 1). Tells how many things there are to shoot.
+ * (targetType 1). In the reward and gift levels the balloon board stands at that distance
+ * with a fresh pattern of balloons (hidden in the other levels). Tells how many things there
+ * are to shoot.
  */
 using UnityEngine;
 
 public class TargetSetPosition : MonoBehaviour
 {
     public Transform target;
+    public BalloonPatternManager balloonPatternManager;
     public float moveWidth = 1.5f;      // metres to each side
     public float movePeriod = 4f;       // seconds for a swing there and back
 
@@ -28,7 +31,21 @@ public class TargetSetPosition : MonoBehaviour
         target.position = new Vector3(layout.x, layout.y, distance);
         moving = level != null && level.targetType == 1 && GameVar.gameMode == GameMode.Single;
         moveTime = 0f;
-        return 1;
+        return InitBalloons(distance);
+    }
+
+    /* The board (the pattern's parent) at the distance and a new pattern: the balloons' count. */
+    private int InitBalloons(float distance)
+    {
+        bool balloons = GameVar.gameMode == GameMode.Reward || GameVar.gameMode == GameMode.Gift;
+        Transform board = balloonPatternManager.transform.parent;
+        board.gameObject.SetActive(balloons);
+        if (!balloons)
+        {
+            return 1;
+        }
+        board.position = new Vector3(board.position.x, board.position.y, distance);
+        return balloonPatternManager.InitPattern();
     }
 
     private void Update()
