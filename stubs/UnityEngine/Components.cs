@@ -201,11 +201,10 @@ namespace UnityEngine
         }
     }
 
-    /* No output: play state, mute and volume are kept. */
+    /* No output: play state and mute are kept. */
     public class AudioSource : Behaviour
     {
         public bool mute;
-        public float volume = 1f;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }

@@ -17,8 +17,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero { get { return new Vector2(0, 0); } }
-
         public override string ToString()
         {
             return string.Format("({0:F1}, {1:F1})", x, y);
@@ -304,7 +302,6 @@ namespace UnityEngine
         }
 
         public static Color white { get { return new Color(1, 1, 1, 1); } }
-        public static Color black { get { return new Color(0, 0, 0, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }
         public static Color blue { get { return new Color(0, 0, 1, 1); } }
@@ -356,11 +353,6 @@ namespace UnityEngine
 
         public Vector3 origin { get { return m_Origin; } }
         public Vector3 direction { get { return m_Direction; } }
-
-        public Vector3 GetPoint(float distance)
-        {
-            return m_Origin + m_Direction * distance;
-        }
     }
 
     public static class Mathf
@@ -374,15 +366,11 @@ namespace UnityEngine
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Tan(float f) { return (float)Math.Tan(f); }
-        public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Min(float a, float b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }
-        public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-        public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
         public static float Clamp(float value, float min, float max)
         {
@@ -407,12 +395,10 @@ namespace UnityEngine
         }
     }
 
-    /* Unity's random numbers; seed makes a run repeatable. */
+    /* Unity's random numbers. */
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static int seed { set { generator = new System.Random(value); } }
+        static readonly System.Random generator = new System.Random();
 
         public static float value { get { return (float)generator.NextDouble(); } }
 

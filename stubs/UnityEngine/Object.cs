@@ -113,7 +113,6 @@ namespace UnityEngine
         public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() where T : Component { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return m_GameObject.GetComponentsInChildren<T>(); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
     }
 
     public class Behaviour : Component

@@ -344,9 +344,4 @@ namespace UnityEngine
         {
         }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
 }
