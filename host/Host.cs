@@ -126,6 +126,17 @@ public static class Host
             {
                 sb.Append(" [").Append(((UISprite)w).spriteName).Append(']');
             }
+            else if (w is UITexture && ((UITexture)w).mainTexture != null)
+            {
+                sb.Append(" {").Append(((UITexture)w).mainTexture.name).Append('}');
+            }
+        }
+        foreach (UIButton button in t.gameObject.GetComponents<UIButton>())
+        {
+            if (!button.isEnabled)
+            {
+                sb.Append(" (disabled)");
+            }
         }
         sb.Append('\n');
         for (int i = 0; i < t.childCount; i++)

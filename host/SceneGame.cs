@@ -211,6 +211,105 @@ public static partial class Scenes
         dialogReady.ReadyArrow = Child(ready, "ReadyArrow").AddComponent<ArrowTypeChanger>();
         ready.SetActive(false);
         game.DialogReady = dialogReady;
+        VsOnlineUi(ui, game);
         GameProps(player, mainCamera, ui);
+    }
+
+    /*
+     * The online match's interface: the turn banner (round number, whose turn), the exit button
+     * and its warning, the two heads that open the profile dialog, the score board (a row each:
+     * name, five rounds, total), the game over (result, self and opponent, reward, buttons) and
+     * the rematch question. The turn and result pictures are blank, named after what they show.
+     */
+    static void VsOnlineUi(GameObject ui, GameController game)
+    {
+        game.turnTexture = new[] { Picture("yourTurn"), Picture("opponentTurn"), Picture("lastRound") };
+        game.resultTexture = new[] { Picture("win"), Picture("lose"), Picture("draw") };
+        Child(ui, "panelVSTurnOnline/Label").GetComponent<UILabel>();
+        Child(ui, "panelVSTurnOnline/turn").GetComponent<UITexture>();
+
+        GameObject upper = Child(ui, "uiUpperVSOnline");
+        Child(upper, "BtExit").GetComponent<UIButton>();
+        game.buttonPlayerMine = Child(upper, "headMine");
+        game.buttonPlayerOppo = Child(upper, "headOppo");
+        Head(game.buttonPlayerMine, ButtonIds.BUTTON_HEAD_MINE, game);
+        Head(game.buttonPlayerOppo, ButtonIds.BUTTON_HEAD_OPPO, game);
+        GameObject pvpWarning = Child(ui, "dialogWarningPvp");
+        Child(pvpWarning, "panel/content").GetComponent<UILabel>().text = "Leave the match? The entry fee is lost.";
+        foreach (string button in new[] { "panel/BtOK", "panel/BtClose", "BtClose" })
+        {
+            Child(pvpWarning, button).GetComponent<UIButton>();
+        }
+
+        DialogProfile profile = Child(ui, "dialogProfile").GetComponent<DialogProfile>();
+        profile.head = Child(profile.gameObject, "head").GetComponent<UISprite>();
+        profile.textLevel = Child(profile.gameObject, "level").GetComponent<UILabel>();
+        profile.textName = Child(profile.gameObject, "name").GetComponent<UILabel>();
+
+        game.buttonScoreBoard = Child(ui, "buttonScoreBoard");
+        game.buttonScoreBoard.GetComponent<UIButton>();
+        game.panelScoreBoard = Child(ui, "panelScoreBoard");
+        Child(game.panelScoreBoard, "hide").GetComponent<UIButton>();
+        for (int row = 0; row < 2; row++)
+        {
+            foreach (string cell in new[] { "name", "score0", "score1", "score2", "score3", "score4", "total" })
+            {
+                Child(game.panelScoreBoard, "row" + row + "/" + cell).GetComponent<UILabel>();
+            }
+        }
+
+        GameObject over = Child(ui, "panelVSOnlineGameOver");
+        over.GetComponent<UIButton>();
+        Child(over, "result").GetComponent<UITexture>();
+        Child(over, "level").GetComponent<UILabel>();
+        Child(over, "name").GetComponent<UILabel>();
+        Child(over, "head").GetComponent<UISprite>();
+        foreach (string title in new[] { "win", "lose", "draw" })
+        {
+            Child(over, title).GetComponent<UILabel>().text = title.ToUpper();
+        }
+        foreach (string effect in new[] { "effectCoin", "effectExpr" })
+        {
+            Child(over, effect).GetComponent<UILabel>();
+            Child(over, effect).GetComponent<TweenPosition>();
+            Child(over, effect).GetComponent<TweenAlpha>();
+            Child(over, effect).GetComponent<TweenScale>();
+        }
+        Child(over, "oppo/level").GetComponent<UILabel>();
+        Child(over, "oppo/name").GetComponent<UILabel>();
+        Child(over, "oppo/player/head").GetComponent<UISprite>();
+        Child(over, "rewardBg/Label").GetComponent<UILabel>();
+        Child(over, "rewardBg").GetComponent<TweenScale>();
+        foreach (string button in new[] { "btRematch", "btBack", "btShop", "btCoin" })
+        {
+            Child(over, button).GetComponent<UIButton>();
+        }
+        Child(over, "btRematch").GetComponent<TweenScale>().to = Vector3.one;
+        Child(over, "btRematch").GetComponent<TweenAlpha>();
+        Child(over, "btCoin/Label").GetComponent<UILabel>();
+        game.panelVSOnlineGameOver = over.transform;
+
+        GameObject rematch = Child(ui, "panelVSOnlineRematch");
+        Child(rematch, "panel/bar/TextScore").GetComponent<UILabel>();
+        Child(rematch, "panel/BtOK").GetComponent<UIButton>();
+        Child(rematch, "panel/BtClose").GetComponent<UIButton>();
+        game.panelVSOnlineRematch = rematch.transform;
+    }
+
+    /* A blank picture named after what it shows. */
+    static Texture2D Picture(string name)
+    {
+        Texture2D picture = new Texture2D();
+        picture.name = name;
+        return picture;
+    }
+
+    /* A head of the online match's upper bar: a button that opens that player's profile. */
+    static void Head(GameObject head, ButtonIds id, GameController game)
+    {
+        ButtonClickListener listener = head.AddComponent<ButtonClickListener>();
+        listener.button = head.GetComponent<UIButton>();
+        listener.buttonId = (int)id;
+        listener.buttonClickListener = game;
     }
 }

@@ -884,6 +884,11 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         return (this.playerCurrent == 0);
     }
 
+    public float GetTimeCountingDown()
+    {
+        return this.timeCountingDown;
+    }
+
     public void PVPExitEvent()
     {
         this.warnType = 100;

@@ -182,6 +182,10 @@ public class PlayerAiming : MonoBehaviour
 
     private void Update()
     {
+        if (GameVar.gameMode == GameMode.VsOnline)
+        {
+            UpdateVsOnlineTurn();
+        }
         switch (gameController.arrowState)
         {
             case GameState.StartTouching:
@@ -388,6 +392,10 @@ public class PlayerAiming : MonoBehaviour
         {
             gameController.AddScore(shotScore);
         }
+        if (GameVar.gameMode == GameMode.VsOnline)
+        {
+            EndVsOnlineTurn(shotScore);
+        }
         if (!computerShot)
         {
             SetHasEquipNavigator(false);
@@ -590,6 +598,119 @@ public class PlayerAiming : MonoBehaviour
             Destroy(stuck);
         }
         stuckArrows.Clear();
+    }
+
+    // The turns of an online match. The computer plays its turn through the same states as the
+    // player: it raises the gun once its banner is gone, aims, and shoots at GameVar.pvpAimPos.
+    // A player's turn whose countdown runs out ends without a shot. After each turn the score goes
+    // into the table and the turn passes with the next round's wind; after the tenth the result
+    // is set, and the score's CheckGameEnd shows the game over.
+    const float TURN_TIME = 25f;            // GameController's countdown of a turn
+    const float OPPONENT_THINK = 1f;        // the computer raises its gun this long after its banner
+    const float OPPONENT_AIM = 1.5f;        // and shoots this long after its scope is up
+    const float ROUND_PAUSE = 2.2f;         // the next round starts this long after a turn ends
+    const float OPPONENT_LEAVES = 0.3f;     // the chance the computer leaves after a match
+
+    private bool turnOver;
+    private float opponentTime;
+
+    private void UpdateVsOnlineTurn()
+    {
+        if (turnOver || gameController.IsGameOver())
+        {
+            return;
+        }
+        if (GameVar.isMyTurn)
+        {
+            spriteTimeCountingDownVs_add.fillAmount = gameController.GetTimeCountingDown() / TURN_TIME;
+            if (gameController.GetTimeCountingDown() <= 0f && !gameController.IsInState(GameState.Flying)
+                && !gameController.IsInState(GameState.Dead))
+            {
+                gameController.ChangeState(GameState.Dead);
+                gameController.AddScore(0);
+                EndVsOnlineTurn(0);
+            }
+            return;
+        }
+        if (gameController.panelVSTurnOnline.gameObject.activeSelf)
+        {
+            return;
+        }
+        opponentTime += Time.deltaTime;
+        switch (gameController.arrowState)
+        {
+            case GameState.Idle:
+                if (opponentTime >= OPPONENT_THINK && gameController.ChangeState(GameState.StartTouching))
+                {
+                    opponentTime = 0f;
+                    computerShot = true;
+                    GameVar.SetPvpOpponentPara(gunInfo.miaozhunxin.transform.position, CurrentTarget().position, GameVar.roundIndex + 1);
+                    playerAnimation.PlayAnimation(PlayerAnimation.animation_lagong);
+                    PlaySound(SoundIds.SOUND_LAGONG);
+                }
+                break;
+
+            case GameState.StartTouching:
+                if (opponentTime >= PlayerAnimation.TIME_LAGONG + RAISE_SETTLE && gameController.ChangeState(GameState.Touching))
+                {
+                    opponentTime = 0f;
+                }
+                break;
+
+            case GameState.Touching:
+                if (opponentTime >= OPPONENT_AIM && !gameController.IsInState(GameState.Flying))
+                {
+                    gameController.AddArrow(-1);
+                    SetVsTarget(false, GameVar.pvpAimPos - GetTargetAimPosition());
+                    playerAnimation.PlayAnimation(PlayerAnimation.animation_shoot);
+                }
+                break;
+        }
+    }
+
+    private void EndVsOnlineTurn(int score)
+    {
+        turnOver = true;
+        GameVar.SetTwoScoreArray(GameVar.isMyTurn, GameVar.roundIndex, Mathf.Max(0, score));
+        GameVar.gameResult = GameVar.CalcuGameResult();
+        ShowScoreBoardRows();
+        if (GameVar.gameResult != -1)
+        {
+            ItemManager.is_oppo_left = Random.value < OPPONENT_LEAVES;
+            return;
+        }
+        if (GameVar.isMyTurn)
+        {
+            // what the server answers a shot with: the wind of the computer's round
+            GameVar.pvpNextRoundData = zenradex.CCGameData.GetRoundState();
+        }
+        GameVar.roundIndex++;
+        GameVar.isMyTurn = !GameVar.isMyTurn;
+        Invoke("NextVsOnlineRound", ROUND_PAUSE);
+    }
+
+    private void NextVsOnlineRound()
+    {
+        turnOver = false;
+        opponentTime = 0f;
+        GameVar.airSpeed = GameVar.pvpNextRoundData.WindSpeed;
+        gameController.StartVsOnlineRound();
+    }
+
+    /* The score board: each player's name, the rounds played so far and the total. */
+    private void ShowScoreBoardRows()
+    {
+        Transform board = gameController.panelScoreBoard.transform;
+        for (int who = 0; who < 2; who++)
+        {
+            board.Find("row" + who + "/name").GetComponent<UILabel>().text = ItemManager.Instance().GetName(who);
+            for (int round = 0; round < Var.SCORE_COUNT; round++)
+            {
+                bool played = round * 2 + who <= GameVar.roundIndex;
+                board.Find("row" + who + "/score" + round).GetComponent<UILabel>().text = played ? "" + GameVar.scoreArray[who, round] : "-";
+            }
+            board.Find("row" + who + "/total").GetComponent<UILabel>().text = "" + GameVar.GetTotalScore(who);
+        }
     }
 
     // The chat bubbles of an online match come with issue [versus].
