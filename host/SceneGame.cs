@@ -107,15 +107,7 @@ public static partial class Scenes
         cameraMove.gameSpeedCurve2 = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.3f, 1f));
 
         // the backdrops
-        GameObject environments = new GameObject("SceneManager");
-        SceneManager sceneManager = environments.AddComponent<SceneManager>();
-        sceneManager.scenes = new GameObject[Var.MAX_SCENE_COUNT];
-        for (int i = 0; i < Var.MAX_SCENE_COUNT; i++)
-        {
-            sceneManager.scenes[i] = Child(environments, "scene" + i);
-            Child(sceneManager.scenes[i], "clouds").AddComponent<EffectCloud>();
-            EnvironmentProps(sceneManager.scenes[i], i);
-        }
+        GameObject environments = Environments();
         signMgr signs = Child(environments, "signs").AddComponent<signMgr>();
         signs.signs = new GameObject[3];
         signs.signs2 = new GameObject[3];

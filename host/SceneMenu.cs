@@ -9,15 +9,7 @@ public static partial class Scenes
         new GameObject("HomeKey").AddComponent<HomeKey>();
         new GameObject("MusicManager").AddComponent<MusicManager>();
 
-        GameObject environments = new GameObject("SceneManager");
-        SceneManager sceneManager = environments.AddComponent<SceneManager>();
-        sceneManager.scenes = new GameObject[Var.MAX_SCENE_COUNT];
-        for (int i = 0; i < Var.MAX_SCENE_COUNT; i++)
-        {
-            sceneManager.scenes[i] = Child(environments, "scene" + i);
-            Child(sceneManager.scenes[i], "clouds").AddComponent<EffectCloud>();
-            EnvironmentProps(sceneManager.scenes[i], i);
-        }
+        Environments();
 
         GameObject root = new GameObject("MenuScene");
         MenuBackdrop(root);

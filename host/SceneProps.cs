@@ -2,6 +2,21 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+    /* SceneManager with the five backdrops, each with its cloud and its props. */
+    static GameObject Environments()
+    {
+        GameObject environments = new GameObject("SceneManager");
+        SceneManager sceneManager = environments.AddComponent<SceneManager>();
+        sceneManager.scenes = new GameObject[Var.MAX_SCENE_COUNT];
+        for (int i = 0; i < Var.MAX_SCENE_COUNT; i++)
+        {
+            sceneManager.scenes[i] = Child(environments, "scene" + i);
+            Child(sceneManager.scenes[i], "clouds").AddComponent<EffectCloud>();
+            EnvironmentProps(sceneManager.scenes[i], i);
+        }
+        return environments;
+    }
+
     /*
      * The props of one backdrop under SceneManager: every backdrop has its static part (batched)
      * and its detail (hidden on weak devices); then, by backdrop, the falling ball, the balloons

@@ -34,6 +34,8 @@ public class PlayerAiming : MonoBehaviour
     public GameController gameController;
     public CameraMove cameraMove;
     public PlayerAnimation playerAnimation;
+    public GameObject chatBubble0;
+    public GameObject chatBubble1;
     public BalloonPatternManager balloonPatternManager;
 
     private GunInfoMgr gunInfo;
@@ -227,7 +229,7 @@ public class PlayerAiming : MonoBehaviour
     /* The gun (and the scope camera on it) turned by the drag and the sway. */
     private void Aim()
     {
-        float perPixel = Camera.main.fieldOfView / Screen.height * DRAG_RATIO * Var.bowAimSpeedRatio[Index(bowIndex, Var.bowAimSpeedRatio.Length)];
+        float perPixel = Camera.main.fieldOfView / Screen.height * DRAG_RATIO * Var.bowAimSpeedRatio[bowIndex];
         float sway = SWAY_ANGLE / (1f + GetStability());
         float yaw = drag.x * perPixel + sway * Mathf.Sin(aimTime * 1.3f + swayPhaseX);
         float pitch = -drag.y * perPixel + sway * Mathf.Sin(aimTime * 1.7f + swayPhaseY);
@@ -245,7 +247,7 @@ public class PlayerAiming : MonoBehaviour
         float wind = 0f;
         if (!GameVar.isNoWindState)
         {
-            wind = GameVar.airSpeed * (1f - windReduction[Index(arrowIndex, windReduction.Length)] / 10f);
+            wind = GameVar.airSpeed * (1f - windReduction[arrowIndex] / 10f);
         }
 
         Transform aimTarget = CurrentTarget();
@@ -484,20 +486,14 @@ public class PlayerAiming : MonoBehaviour
 
     private float GetStability()
     {
-        return Var.bowStability[Index(bowIndex, Var.bowStability.Length)]
-            + Var.arrowStability[Index(arrowIndex, Var.arrowStability.Length)]
+        return Var.bowStability[bowIndex]
+            + Var.arrowStability[arrowIndex]
             + (hasEquipStabilizer ? 1f : 0f);
     }
 
     private float GetRange()
     {
-        return Var.bowDistance[Index(bowIndex, Var.bowDistance.Length)] + Var.arrowDistance[Index(arrowIndex, Var.arrowDistance.Length)];
-    }
-
-    /* The stat tables are shorter than the gear lists: the last entry stands for the rest. */
-    private static int Index(int index, int length)
-    {
-        return Mathf.Clamp(index, 0, length - 1);
+        return Var.bowDistance[bowIndex] + Var.arrowDistance[arrowIndex];
     }
 
     private void PlaySound(SoundIds sound)
@@ -514,7 +510,7 @@ public class PlayerAiming : MonoBehaviour
         foreach (PlayerChangeEquiptment equipment in GetComponentsInChildren<PlayerChangeEquiptment>())
         {
             equipment.ChangeBow(bowIndex);
-            gunInfo = equipment.bows[Index(bowIndex, equipment.bows.Length)].GetComponent<GunInfoMgr>();
+            gunInfo = equipment.bows[bowIndex].GetComponent<GunInfoMgr>();
         }
         AimInfoMgr.Instance.miaozhunXin = gunInfo.miaozhunxin;
     }
@@ -713,12 +709,14 @@ public class PlayerAiming : MonoBehaviour
         }
     }
 
-    // The chat bubbles of an online match come with issue [versus].
+    /* The chat bubbles of self (0) and the opponent (1) start a match hidden, until a message comes. */
     public void CheckChat0()
     {
+        chatBubble0.SetActive(false);
     }
 
     public void CheckChat1()
     {
+        chatBubble1.SetActive(false);
     }
 }
