@@ -65,7 +65,7 @@ public static partial class Scenes
         for (int i = 0; i < rings.human_big_rounds.Length; i++)
         {
             rings.human_big_rounds[i] = Child(rings.gameObject, "ring" + (i + 1));
-            rings.human_big_rounds[i].AddComponent<Renderer>();
+            rings.human_big_rounds[i].AddComponent<Renderer>().enabled = false;
         }
         multiTargets.all_targets = new GameObject[] { target };
         targetSetPosition.target = target.transform;
@@ -194,14 +194,15 @@ public static partial class Scenes
 
         ProcessUIStarMgr stars = Child(ui, "panelGameUpper/stars").AddComponent<ProcessUIStarMgr>();
         stars.starObj = new GameObject[3];
+        // the banner of a task met fades out, then shows the next task met or hides
+        TweenAlpha starFade = Child(ui, "panelShowStarEffect").GetComponent<TweenAlpha>();
+        starFade.to = 0f;
+        starFade.AddOnFinished(game.ShowNextStar);
 
         // the ready dialog before a level reached by Next
-        GameObject ready = Child(ui, "DialogReady");
-        DialogReady dialogReady = ready.AddComponent<DialogReady>();
+        DialogReady dialogReady = ReadyDialog(ui, "DialogReady");
         dialogReady.pageIngame = true;
         dialogReady.gamecontrol = game;
-        dialogReady.ReadyArrow = Child(ready, "ReadyArrow").AddComponent<ArrowTypeChanger>();
-        ready.SetActive(false);
         game.DialogReady = dialogReady;
         VsOnlineUi(ui, game);
         GameProps(player, mainCamera, ui);

@@ -38,7 +38,7 @@ public static partial class Scenes
 
         LevelGrid(root);
         StageList(root);
-        ReadyDialog(root);
+        ReadyDialog(root, "dialogReady");
         Shop(root, scene);
         Achievements(root);
         VsOnline(root);
@@ -116,10 +116,10 @@ public static partial class Scenes
         }
     }
 
-    /* The ready dialog of the level grid: the trial bullet (10 bullets), its stability and the finger. */
-    static void ReadyDialog(GameObject root)
+    /* A ready dialog (of the level grid, or of the game after Next): the trial bullet (10 bullets), its stability and the finger. */
+    static DialogReady ReadyDialog(GameObject root, string name)
     {
-        GameObject dialog = Child(root, "dialogReady");
+        GameObject dialog = Child(root, name);
         DialogReady ready = dialog.AddComponent<DialogReady>();
         ready.ReadyArrow = Bullets(Child(dialog, "ReadyArrow"));
         ready.property_text = Child(dialog, "property/text").GetComponent<UILabel>();
@@ -129,6 +129,7 @@ public static partial class Scenes
             Child(dialog, hidden).SetActive(false);
         }
         dialog.SetActive(false);
+        return ready;
     }
 
     /* A model changer over the 10 bullets. */

@@ -86,10 +86,11 @@ public class PlayerAiming : MonoBehaviour
         return gunInfo;
     }
 
-    /* A new level or round: no bullets left in the targets, the next bullet loaded. */
+    /* A new level or round: no bullets left in the targets, the equipped bullet loaded. */
     public void Init()
     {
         DestroyAndDestoryArrows();
+        arrowIndex = GameVar.GetArrowIndex();
         computerShot = false;
         flyingProgress = 0f;
         Reset();

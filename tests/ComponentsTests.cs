@@ -295,6 +295,7 @@ public class GameComponentsTests
         Assert.Equal(Vector3.one, stars.starObj[0].transform.localScale);
 
         GameObject[] rings = HitRoundNumFlash.Instance.human_big_rounds;
+        Assert.All(rings, r => Assert.False(r.renderer.enabled));
         GameObject near = Engine.Find("Targets/target0");
         HitRoundNumFlash.Instance.SetRoundNumFlash(near.transform.Find("TargetCore").gameObject, 5);
         Assert.True(rings[4].renderer.enabled && !rings[3].renderer.enabled && !rings[9].renderer.enabled);

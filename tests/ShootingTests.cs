@@ -67,7 +67,7 @@ public class ShootingTests
             Show("panelGameBegin/panel"), new[] { "click " + G + "panelGameBegin/panel/BtOK", "wait 1" },
             Shot(0, 0), Show("textScoreCurrent", "textArrowCount", "arrowMaxText", "textEffectArrowCountTwo"),
             Shot(0, 300), Show("textScoreCurrent"),
-            Shots(3, 0, 0), new[] { "wait 5" }, Show("panelGameOver/panel"));
+            Shot(0, 0), Show("panelShowStarEffect"), Shots(2, 0, 0), new[] { "wait 5" }, Show("panelGameOver/panel", "panelShowStarEffect"));
 
         Assert.Contains("TextLevel \"1\"", run.Output);
         Assert.Contains("task0 \"REQUIRE SCORE\"", run.Output);
@@ -78,6 +78,9 @@ public class ShootingTests
         Assert.Equal(4, Numbers(run.Output, "arrowMaxText")[0]);
         Assert.True(Numbers(run.Output, "textArrowCount")[0] >= 5);
         Assert.Contains("textEffectArrowCountTwo \"ADD ", run.Output);
+        // the score and the second 9 ring are met on the third shot: each pops in turn, then the banner hides
+        Assert.Contains("xx \"MORE THAN 9 RINGS\"", run.Output);
+        Assert.Equal(1, run.Output.Split('\n').Count(l => l == "panelShowStarEffect"));
 
         Assert.Contains("win", run.Output);
         Assert.Contains("star2 [star1]", run.Output);
@@ -97,7 +100,8 @@ public class ShootingTests
             Show("panelGameBegin/panel/TextLevel", "textScoreCurrent", "arrowMaxText"),
             new[] { "click " + G + "panelGameBegin/panel/BtOK", "wait 1" },
             Shots(5, 0, 0), new[] { "wait 5", "click " + G + "panelGameOver/panel/win/BtNext", "wait 1" },
-            Show("DialogReady"), new[] { "click " + G + "DialogReady/Start", "wait 0.5" },
+            Show("DialogReady"), new[] { "click " + G + "DialogReady/Gift", "wait 0.5" }, Show("DialogReady/ReadyArrow", "DialogReady/property"),
+            new[] { "click " + G + "DialogReady/Start", "wait 0.5" },
             Show("panelGameBegin/panel/TextLevel"), new[] { "click " + G + "panelGameBegin/panel/BtOK", "wait 1" },
             Shots(5, 0, 1000), new[] { "click " + G + "panelGameOver/panel/lose/BtMenu", "wait 1", "show LevelScene/levelSmall/level2/level" });
 
@@ -105,6 +109,8 @@ public class ShootingTests
         Assert.Contains("TextLevel \"1\"", run.Output);
         Assert.Contains("arrowMaxText \"5\"", run.Output);
         Assert.Contains("DialogReady", run.Output);
+        Assert.Equal(1, run.Output.Split('\n').Count(l => l == "ReadyArrow"));
+        Assert.Matches("ReadyArrow\n  bullet[1-9]\\(Clone\\)\nproperty\n  text \"[0-9.]+\"", run.Output.Replace("\r", ""));
         Assert.Contains("TextLevel \"2\"", run.Output);
         Assert.Contains("level \"2\"", run.Output);
         Assert.Equal("1", run.Pref("NewLevelCount"));
@@ -236,7 +242,7 @@ public class ShootingTests
     }
 
     [Fact]
-    public void ATargetBeyondTheRifleRangeIsWarnedAndItsShotsFallShort()
+    public void ATargetBeyondTheRifleRangeIsWarnedAndItsShotsFallShortUnlessTheEquippedBulletReachesIt()
     {
         // level 34 stands at 34 m; the starting rifle and bullet reach 32 m
         StartLevel(34, "NewLevelCount", "33");
@@ -250,6 +256,14 @@ public class ShootingTests
         Host.Command("wait 8");
         Assert.Contains("textScoreCurrent \"0\"", Host.Show(G + "textScoreCurrent"));
         Assert.Contains("arrowMaxText \"9\"", Host.Show(G + "arrowMaxText"));
+        Assert.Empty(Engine.Errors);
+
+        // bullet 4 equipped reaches 50 m: no warning, and the first shot flies to the target
+        StartLevel(34, "NewLevelCount", "33", "BuyArrow4", "2");
+        Assert.DoesNotContain("range is not enough", Host.Show(G + "textTips"));
+        Release();
+        Assert.False(PlayerAiming.Instance().isArrowHitGround());
+        Assert.Equal(34f, PlayerAiming.Instance().GetFlyingEndPosition().z, 0.5f);
         Assert.Empty(Engine.Errors);
     }
 
