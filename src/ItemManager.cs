@@ -4,7 +4,8 @@
  * Levels come from the experience total: level n starts at 50 * n * (n - 1) experience.
  * No server stands behind it: EnterMatch holds the entry fee and, after a short wait, matches the
  * player with a computer opponent (or the same one again for a rematch) and hands the answer on
- * as the server's would come; releasing the opponent while still waiting gives the fee back.
+ * as the server's would come; releasing the opponent before the match begins (while still waiting,
+ * or with the opponent shown on the level screen) gives the fee back.
  */
 using UnityEngine;
 using zenradex;
@@ -63,7 +64,7 @@ public class ItemManager
 
     public void ReleaseOpponentData()
     {
-        if (searching)
+        if (searching || LevelScene.Instance() != null)
         {
             searching = false;
             GameVar.SaveCoins(feeHeld);

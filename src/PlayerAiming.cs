@@ -81,9 +81,10 @@ public class PlayerAiming : MonoBehaviour
         _instance = this;
     }
 
+    /* The gun that is shown: the equipped one, or the opponent's in its online turn. */
     public GunInfoMgr getGunInfoMgr()
     {
-        return gunInfo;
+        return System.Array.Find(gameController.bowMaterials, bow => bow.activeSelf).GetComponent<GunInfoMgr>();
     }
 
     /* A new level or round: no bullets left in the targets, the equipped bullet loaded. */
@@ -94,6 +95,10 @@ public class PlayerAiming : MonoBehaviour
         computerShot = false;
         flyingProgress = 0f;
         Reset();
+        if (GameVar.gameMode == GameMode.VsOnline)
+        {
+            ShowScoreBoardRows();
+        }
     }
 
     /* Entering Idle: the next bullet in the gun, the scope sprites and the spin off, the aim centred. */
@@ -703,7 +708,7 @@ public class PlayerAiming : MonoBehaviour
             board.Find("row" + who + "/name").GetComponent<UILabel>().text = ItemManager.Instance().GetName(who);
             for (int round = 0; round < Var.SCORE_COUNT; round++)
             {
-                bool played = round * 2 + who <= GameVar.roundIndex;
+                bool played = round * 2 + who < GameVar.roundIndex + (turnOver ? 1 : 0);
                 board.Find("row" + who + "/score" + round).GetComponent<UILabel>().text = played ? "" + GameVar.scoreArray[who, round] : "-";
             }
             board.Find("row" + who + "/total").GetComponent<UILabel>().text = "" + GameVar.GetTotalScore(who);

@@ -1,7 +1,7 @@
 /*
- * Places the level's target at its distance (from the level table), keeping its laid-out
- * height and side, and swings it from side to side while the level has a moving target
- * (targetType 1). In the reward and gift levels the balloon board stands at that distance
+ * Places the level's target at its distance (from the level table; an online match keeps the
+ * laid-out one), keeping its laid-out height and side, and swings it from side to side while
+ * the level has a moving target (targetType 1). In the reward and gift levels the balloon board stands at that distance
  * with a fresh pattern of balloons (hidden in the other levels). Tells how many things there
  * are to shoot.
  */
@@ -26,7 +26,7 @@ public class TargetSetPosition : MonoBehaviour
             layout = target.position;
             placed = true;
         }
-        DataLevel level = GameVar.dataLevel;
+        DataLevel level = GameVar.gameMode == GameMode.VsOnline ? null : GameVar.dataLevel;
         float distance = (level != null && level.distance > 0f) ? level.distance : layout.z;
         target.position = new Vector3(layout.x, layout.y, distance);
         moving = level != null && level.targetType == 1 && GameVar.gameMode == GameMode.Single;

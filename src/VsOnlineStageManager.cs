@@ -24,6 +24,7 @@ public class VsOnlineStageManager : MonoBehaviour, OnButtonClickListener
     /* The stage choice, with the stage at index marked. */
     public void Show(int index)
     {
+        GameVar.InitPvpTimes();
         gameObject.SetActive(true);
         matching.gameObject.SetActiveRecursively(false);
         for (int i = 0; i < stages.Length; i++)

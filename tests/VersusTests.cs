@@ -4,8 +4,10 @@
  */
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
+[Collection("in-process")]
 public class VersusTests
 {
     const string Panel = "LevelScene/panelVSOnlineSelect/";
@@ -16,13 +18,13 @@ public class VersusTests
         return new[] { "wait 1", "click MenuScene/buttonVS", "wait 1", "click " + Panel + "stage" + stage };
     }
 
-    /* Shots at the crosshair every 3 s (the ones in the opponent's turn are not taken), with the
-       banner and the score board looked at in between. */
+    /* Shots at the crosshair with the no-wind item on every 3 s (the ones in the opponent's turn are
+       not taken), with the banner and the score board looked at in between. */
     static IEnumerable<string> Shots(int count)
     {
         for (int i = 0; i < count; i++)
         {
-            foreach (string c in new[] { "touch down 640 360", "wait 0.8", "touch move 640 360", "wait 0.2", "touch up 640 360", "wait 1",
+            foreach (string c in new[] { "click GameScene/panelRight/buttonStabiliser", "touch down 640 360", "wait 0.8", "touch move 640 360", "wait 0.2", "touch up 640 360", "wait 1",
                 "show GameScene/panelVSTurnOnline", "show GameScene/panelScoreBoard", "wait 1", "show GameScene/panelScoreBoard" })
             {
                 yield return c;
@@ -36,71 +38,102 @@ public class VersusTests
         return Enumerable.Repeat(new[] { "wait 0.5", "show " + path }, (int)(seconds * 2)).SelectMany(c => c);
     }
 
-    /* The match from the stage choice to its game over, with the first turn left to run late. */
-    static string[] Match(params string[] after)
+    /* The match from the stage choice to its game over, the score board looked at in the first turn;
+       that turn is left to run late, then the player shoots, or takes no shot at all. */
+    static string[] Match(bool shoot, params string[] after)
     {
-        return ToStage(1).Concat(Poll("GameScene/panelVSTurnOnline", 9)).Concat(new[] { "wait 16.5", "show GameScene/textTips" })
-            .Concat(Shots(30)).Concat(new[] { "wait 8", "show " + Over }).Concat(after).ToArray();
+        return ToStage(1).Concat(Poll("GameScene/panelVSTurnOnline", 9)).Concat(new[] { "click GameScene/buttonScoreBoard", "wait 0.2",
+                "show GameScene/panelScoreBoard", "click GameScene/panelScoreBoard/hide", "wait 16.3", "show GameScene/textTips" })
+            .Concat(shoot ? Shots(30) : new[] { "wait 180" }).Concat(new[] { "wait 8", "show " + Over }).Concat(after).ToArray();
+    }
+
+    /* In-process: the commands' output. */
+    static string Do(IEnumerable<string> commands)
+    {
+        return string.Concat(commands.Select(Host.Command));
     }
 
     [Fact]
     public void AStageTakesItsFeeAndMatchesAnOpponentBackCancelsAndTooFewCoinsOpenThePurchasePanel()
     {
-        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "300"), ToStage(3).Concat(new[] { "wait 0.5",
+        // in-process, to press Back once the opponent is shown, before the game opens
+        TestKit.FreshPrefs("UserCoins", "300");
+        GameHelper.NEXTSCENE = 1;
+        Host.Start();
+        string output = Do(ToStage(3).Concat(new[] { "wait 0.5",
             "show LevelScene/panelPurchase", "show LevelScene/coinsTotal", "key Escape", "wait 0.5",
             "click " + Panel + "stage1", "wait 0.5", "show LevelScene/coinsTotal", "show " + Panel + "matching/playerMine",
-            "click LevelScene/buttonBack", "wait 0.5", "show LevelScene/coinsTotal", "show " + Panel + "stage1",
-            "click " + Panel + "stage2" }).Concat(Poll(Panel + "matching", 8)).Concat(new[] { "wait 3", "show GameScene/uiUpperVSOnline" }).ToArray());
-        string[] shows = run.Output.Split("panelPurchase\n", 2);
+            "click LevelScene/buttonBack", "wait 0.5", "show LevelScene/coinsTotal", "show " + Panel + "stage1", "click " + Panel + "stage1" }));
+        for (int i = 0; i < 300 && !Engine.Find(Panel + "matching/playerOppo").activeInHierarchy; i++)
+        {
+            Engine.Frame();
+        }
+        output += Do(new[] { "show " + Panel + "matching/playerOppo/playerCoin", "click LevelScene/buttonBack", "wait 3",
+            "show LevelScene/coinsTotal", "click " + Panel + "stage2" }
+            .Concat(Poll(Panel + "matching", 8)).Concat(new[] { "wait 3", "show GameScene/uiUpperVSOnline" }));
+        string[] shows = output.Split("panelPurchase\n", 2);
         Assert.Equal(2, shows.Length);
         Assert.StartsWith("coinsTotal \"300\"", shows[1].Split('\n').First(l => l.StartsWith("coinsTotal")));
-        Assert.Contains("coinsTotal \"200\"\nplayerMine", run.Output);
-        Assert.Contains("playerCoin \"*100\"", run.Output);
-        Assert.Contains("coinsTotal \"300\"\nstage1\n  fee \"100\"", run.Output);
-        Assert.Matches("playerOppo\n +playerHead\n +head \\[head[0-6]\\]\n +playerLevel \"Lv.[1-3]\"\n +playerName \"[A-Za-z]+[0-9]+\"\n +playerCoin \"\\*250\"", run.Output);
-        Assert.Matches("Label \" ?[1-9][0-9]*\"", run.Output.Substring(run.Output.IndexOf("playerOppo")));
-        Assert.Contains("uiUpperVSOnline\n  BtExit", run.Output);
-        Assert.Equal("50", run.Pref("UserCoins"));
-        Assert.DoesNotContain("Exception", run.Log);
+        Assert.Contains("coinsTotal \"200\"\nplayerMine", output);
+        Assert.Contains("playerCoin \"*100\"", output);
+        Assert.Contains("coinsTotal \"300\"\nstage1\n  fee \"100\"", output);
+        Assert.Contains("playerCoin \"*100\"\ncoinsTotal \"300\"\nmatching", output);
+        Assert.Matches("playerOppo\n +playerHead\n +head \\[head[0-6]\\]\n +playerLevel \"Lv.[1-3]\"\n +playerName \"[A-Za-z]+[0-9]+\"\n +playerCoin \"\\*250\"", output);
+        Assert.Matches("Label \" ?[1-9][0-9]*\"", output.Substring(output.IndexOf("playerOppo")));
+        Assert.Contains("uiUpperVSOnline\n  BtExit", output);
+        Assert.Equal(50, GameVar.GetUserCoins());
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
-    public void FiveRoundsEachEndInWinOrLoseAWinPaysTheRewardAndTheExperienceAndShopOpensTheShop()
+    public void FiveRoundsEachEndInAWinThatPaysTheRewardAndTheExperienceAndShopOpensTheShop()
     {
-        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "100", "expTotal_", "90"), Match("wait 3", "show " + Over,
-            "click " + Over + "/btShop", "wait 2", "show LevelScene/panelShopUI/tab0", "show LevelScene/peopleLevel"));
+        // The steadiest rifle with no wind puts every shot in the 10 ring or better, while the computer,
+        // having lost three of four saved matches, aims loosely: the match is won, however the turns go.
+        // A level at 79 m, out of the rifle's range, is entered first: the match's target stays at 10 m.
+        string[] farLevel = { "wait 1", "click MenuScene/buttonPlay", "wait 0.5", "click LevelScene/levelSmall/level149",
+            "click LevelScene/dialogReady/Start", "wait 1", "click GameScene/panelGameBegin/panel/BtOK", "wait 1",
+            "click GameScene/buttonPause", "wait 0.3", "click GameScene/panelGamePaused/panelNormal/BtMenu", "wait 1", "key Escape" };
+        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "100", "expTotal_", "90", "BuyBow4", "1", "BowDefault", "4",
+                "item_num_no_wind", "5", "NewLevelCount", "148", "pvpTimes", "4", "pvpWinTimes", "1"),
+            farLevel.Concat(Match(true, "wait 3", "show " + Over, "click " + Over + "/btShop", "wait 2",
+                "show LevelScene/panelShopUI/tab0", "show LevelScene/peopleLevel")).ToArray());
         Assert.Contains("panelVSTurnOnline\n  Label \"1\"\n  turn {yourTurn}", run.Output);
+        Assert.Matches("row0\n    name \"Player\"(\n    score[0-4] \"-\"){5}\n    total \"0\"\n  row1\n    name \"[A-Za-z]+[0-9]+\"(\n    score[0-4] \"-\"){5}", run.Output);
         Assert.Contains("textTips \"Hurry Up!!!\"", run.Output);
         Assert.Contains("turn {opponentTurn}", run.Output);
-        Assert.Matches("row0\n    name \"Player\"(\n    score[0-4] \"[0-9]+\"){5}\n    total \"[0-9]+\"\n  row1\n    name \"[A-Za-z0-9]+\"(\n    score[0-4] \"[0-9]+\"){5}", run.Output);
-        bool win = run.Output.Contains("  win \"WIN\"");
-        Assert.True(win || run.Output.Contains("  lose \"LOSE\""));
-        Assert.Equal(win ? "200" : "0", run.Pref("UserCoins"));
-        Assert.Equal(win ? "140" : "90", run.Pref("expTotal_"));
-        Assert.Equal(win, run.Output.Contains("effectCoin \"+200 Gold\"") && run.Output.Contains("effectExpr \"+50XP\""));
-        Assert.Contains(win ? "peopleLevel \"Lv.2\"" : "peopleLevel \"Lv.1\"", run.Output);
+        Assert.Matches("row0\n    name \"Player\"(\n    score[0-4] \"1[02]\"){5}\n    total \"[0-9]+\"\n  row1\n    name \"[A-Za-z0-9]+\"(\n    score[0-4] \"[0-9]+\"){5}", run.Output);
+        Assert.Contains("  win \"WIN\"", run.Output);
+        Assert.Equal("200", run.Pref("UserCoins"));
+        Assert.Equal("140", run.Pref("expTotal_"));
+        Assert.Contains("effectCoin \"+200 Gold\"", run.Output);
+        Assert.Contains("effectExpr \"+50XP\"", run.Output);
+        Assert.Contains("peopleLevel \"Lv.2\"", run.Output);
         Assert.Contains("  label \"BOW\"", run.Output.Substring(run.Output.IndexOf("tab0")));
-        Assert.Equal("1", run.Pref("pvpTimes"));
+        Assert.Equal("5", run.Pref("pvpTimes"));
+        Assert.Equal("2", run.Pref("pvpWinTimes"));
         Assert.DoesNotContain("Exception", run.Log);
     }
 
     [Fact]
-    public void AfterTheMatchCoinsOpenThePurchasePanelAndRematchStartsANewMatchUnlessTheOpponentLeft()
+    public void AMatchWithNoShotIsLostCoinsOpenThePurchasePanelAndRematchStartsANewMatchUnlessTheOpponentLeft()
     {
-        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "1000"), Match(new[] { "wait 3", "click " + Over + "/btCoin", "wait 0.5",
+        // the computer's rifle is never the player's: its turn shows another gun, which the camera follows
+        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "1000", "BuyBow4", "1", "BowDefault", "4"), Match(false, new[] { "wait 3", "click " + Over + "/btCoin", "wait 0.5",
             "show GameScene/panelPurchase", "show " + Over + "/btRematch", "click " + Over + "/btRematch" }
             .Concat(Poll("GameScene/panelVSTurnOnline", 8)).Concat(new[] { "click " + Over + "/btBack", "wait 2", "show MenuScene/buttonVS" }).ToArray()));
+        Assert.Contains("  lose \"LOSE\"", run.Output);
         Assert.Contains("panelPurchase", run.Output);
+        // whether the computer leaves after a match is its own draw
         bool left = run.Output.Contains("btRematch (disabled)");
-        string coins = run.Pref("UserCoins");
         if (left)
         {
-            Assert.True(coins == "900" || coins == "1100");
+            Assert.Equal("900", run.Pref("UserCoins"));
             Assert.Contains("buttonVS", run.Output);
         }
         else
         {
-            Assert.True(coins == "800" || coins == "1000");
+            Assert.Equal("800", run.Pref("UserCoins"));
             Assert.Contains("panelVSTurnOnline\n  Label \"1\"\n  turn {yourTurn}", run.Output.Substring(run.Output.LastIndexOf("btRematch")));
         }
         Assert.DoesNotContain("Exception", run.Log);
