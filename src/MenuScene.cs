@@ -431,14 +431,6 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
             {
                 panelExit.GetComponent<DialogExitController>().Hide();
             }
-            else if (panelSetting.active)
-            {
-                GameHelper.DismissDialog(panelSetting);
-            }
-            else if (panelAchievement.active)
-            {
-                GameHelper.DismissDialog(panelAchievement);
-            }
             else
             {
                 RiseSdk.Instance.OnExit();

@@ -630,8 +630,6 @@ using UnityEngine;
                 info.text = Var.bowDesp[indexBow];
             else if (shopStatus == 1)
                 info.text = Var.arrowDesp[indexArrow];
-            else if (shopStatus == 2)
-                info.text = Var.partDesp[indexParts];
             else if (shopStatus == 3)
                 info.text = Var.characterDesp[indexCharacter];
         }

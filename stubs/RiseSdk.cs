@@ -1,17 +1,12 @@
 /*
- * Plain stand-in for the ads SDK (banner, interstitial, rewarded ad, rating, exit). It logs and
- * records each call in `calls`; nothing is shown, a rewarded ad is never completed, and OnExit
- * quits the application.
+ * Plain stand-in for the ads SDK (banner, interstitial, rewarded ad, rating, exit). It logs each
+ * call; nothing is shown, a rewarded ad is never completed, and OnExit quits the application.
  */
-using System.Collections.Generic;
 using UnityEngine;
 
 public class RiseSdk
 {
     static RiseSdk instance;
-
-    /* Each call, e.g. "ShowAd custom", "ShowRewardAd 51", "OnExit". */
-    public List<string> calls = new List<string>();
 
     public static RiseSdk Instance
     {
@@ -27,7 +22,6 @@ public class RiseSdk
 
     void Record(string call)
     {
-        calls.Add(call);
         Debug.Log("RiseSdk: " + call);
     }
 

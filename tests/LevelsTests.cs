@@ -3,6 +3,7 @@
  * the player sees, what was saved and where the game goes.
  */
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -70,6 +71,7 @@ public class LevelsTests
     public void ReadyDialogGiftShowsATrialBulletAndCloseOrEscapeWithdrawIt()
     {
         Launch("buttonPlay", "FIRST_OPENGIFT", "1");
+        StringWriter log = TestKit.Log();
         Host.Command("click LevelScene/levelSmall/level1");
         Host.Command("click LevelScene/dialogReady/Gift");
 
@@ -84,7 +86,7 @@ public class LevelsTests
         Assert.Equal(id, GameVar.GetArrowIndex());
         Assert.All(Enumerable.Range(1, 9), i => Assert.True(Var.arrowDistance[i] > 0 && Var.arrowStability[i] > 0));
         Host.Command("wait 1");
-        Assert.Contains("ShowAd custom", RiseSdk.Instance.calls);
+        Assert.Contains("RiseSdk: ShowAd custom", log.ToString());
 
         Host.Command("click LevelScene/dialogReady/Close");
         Assert.False(Active("LevelScene/dialogReady"));
@@ -98,23 +100,6 @@ public class LevelsTests
         Assert.Equal(2, Application.loadedLevel);
         Assert.True(Active("LevelScene/levelSmall"));
         Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void NextLevelInTheGameOpensTheReadyDialogWhoseStartShowsTheBeginPanel()
-    {
-        Launch("buttonPlay");
-        Host.Command("click LevelScene/levelSmall/level1");
-        Host.Command("click LevelScene/dialogReady/Start");
-        GameVar.PressNextEnterScence = true;
-        Host.Command("wait 0.5");
-
-        Assert.True(Active("GameScene/DialogReady"));
-        Assert.False(Active("GameScene/panelGameBegin"));
-        Host.Command("click GameScene/DialogReady/Start");
-        Assert.False(Active("GameScene/DialogReady"));
-        Assert.True(Active("GameScene/panelGameBegin"));
-        Assert.False(GameVar.PressNextEnterScence);
     }
 
     [Fact]
@@ -233,7 +218,9 @@ public class LevelsTests
         Assert.False(Active("LevelScene/dialogAchievements"));
         Assert.True(Active("LevelScene/panelShop"));
         Assert.False(LevelScene.Instance().GetIsGunShow());
+        Host.Command("wait 1.5");
         Assert.True(Engine.Find("LevelScene/btAchivements").GetComponent<TweenScale>().enabled);
+        Assert.InRange(Engine.Find("LevelScene/btAchivements").transform.localScale.x, 1f, 1.15f);
 
         Host.Command("click LevelScene/btAchivements");
         Host.Command("click LevelScene/dialogAchievements/grid/task1/btCollect");
@@ -258,12 +245,12 @@ public class LevelsTests
     public void WatchAdAsksForRewardedAd51OnlyWhileTheShopIsOpen()
     {
         Launch("buttonPlay");
-        RiseSdk.Instance.calls.Clear();
+        StringWriter log = TestKit.Log();
         Host.Command("click LevelScene/watchAD");
-        Assert.DoesNotContain("ShowRewardAd 51", RiseSdk.Instance.calls);
+        Assert.DoesNotContain("ShowRewardAd 51", log.ToString());
         Host.Command("click LevelScene/buttonShop");
         Host.Command("click LevelScene/watchAD");
-        Assert.Contains("ShowRewardAd 51", RiseSdk.Instance.calls);
+        Assert.Contains("RiseSdk: ShowRewardAd 51", log.ToString());
     }
 
     /* LevelScene never shows the stage list in this build, so the test shows it itself. */

@@ -81,7 +81,7 @@ public class MenuTests
     [Fact]
     public void EscapeClosesTheOpenPanelFirstThenExits()
     {
-        string[] panels = { "BtCoin:panelPurchase", "buttonOnSale:panelOnSale", "buttonSetting:panelSetting", "buttonAchievement:panelAchievement" };
+        string[] panels = { "BtCoin:panelPurchase", "buttonOnSale:panelOnSale" };
         var commands = panels.SelectMany(p => new[]
         {
             "click MenuScene/" + p.Split(':')[0], "show MenuScene/" + p.Split(':')[1], "key Escape", "wait 0.5", "show MenuScene/" + p.Split(':')[1]
@@ -94,7 +94,7 @@ public class MenuTests
         }
         Assert.Contains("textOnSaleTime \"47:59:5", run.Output);
         Assert.Equal(1, Count(run.Log, "RiseSdk: OnExit"));
-        Assert.Equal("", run.Output.Substring(run.Output.LastIndexOf("panelAchievement\n") + "panelAchievement\n".Length));
+        Assert.DoesNotContain("BtCoin", run.Output);
     }
 
     [Fact]

@@ -71,6 +71,14 @@ public static class TestKit
         return Host(Prefs(), commands);
     }
 
+    /* In-process: what the game logs (standard error) from now on. */
+    public static StringWriter Log()
+    {
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        return log;
+    }
+
     /* In-process: saved progress in a new temporary file, read again by GameVar. */
     public static void FreshPrefs(params string[] keyValues)
     {

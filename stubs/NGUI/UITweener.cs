@@ -1,16 +1,20 @@
 /*
  * Stand-in for NGUI's tweens: UITweener and the three the game uses (TweenAlpha, TweenPosition,
  * TweenScale). An enabled tween plays by itself in Update on unscaled time: it waits `delay`,
- * runs for `duration`, then disables itself and calls onFinished with `current` set to it.
+ * runs for `duration`, then disables itself and calls onFinished with `current` set to it; a Loop
+ * tween starts over instead, and a PingPong tween turns back.
  */
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
+    public enum Style { Once, Loop, PingPong }
+
     /* The tween whose onFinished callbacks are running. */
     public static UITweener current;
 
+    public Style style = Style.Once;
     public float duration = 1f;
     public float delay;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
@@ -67,7 +71,15 @@ public abstract class UITweener : MonoBehaviour
         bool done = mDirection > 0 ? mFactor >= 1f : mFactor <= 0f;
         mFactor = Mathf.Clamp01(mFactor);
         OnUpdate(mFactor);
-        if (done)
+        if (done && style == Style.Loop)
+        {
+            mFactor = 1f - mFactor;
+        }
+        else if (done && style == Style.PingPong)
+        {
+            mDirection = -mDirection;
+        }
+        else if (done)
         {
             enabled = false;
             UITweener before = current;

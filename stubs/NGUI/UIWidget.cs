@@ -74,8 +74,6 @@ public class UISprite : UIWidget
     {
         Nothing,
         Horizontally,
-        Vertically,
-        Both,
     }
 
     string mSpriteName = "";

@@ -161,7 +161,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         bool m_ActiveSelf = true;
-        internal bool effectiveActive;
         internal bool dontDestroyOnLoad;
         internal bool isAsset;
 
@@ -170,10 +169,6 @@ namespace UnityEngine
         public bool madeOnDemand;
         public int layer;
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {

@@ -38,11 +38,8 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Backspace = 8,
-        Return = 13,
         Escape = 27,
-        Space = 32,
         Home = 278,
         Menu = 319
     }
@@ -131,7 +128,7 @@ namespace UnityEngine
         }
     }
 
-    /* Saved preferences, kept in a text file: one "key<TAB>value" line each, tabs and line ends escaped. */
+    /* Saved preferences, kept in a text file: one "key<TAB>value" line each. */
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
@@ -173,7 +170,7 @@ namespace UnityEngine
                             int tab = line.IndexOf('\t');
                             if (tab > 0)
                             {
-                                values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+                                values[line.Substring(0, tab)] = line.Substring(tab + 1);
                             }
                         }
                     }
@@ -188,31 +185,11 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, string> pair in values)
             {
-                sb.Append(Escape(pair.Key)).Append('\t').Append(Escape(pair.Value)).Append('\n');
+                sb.Append(pair.Key).Append('\t').Append(pair.Value).Append('\n');
             }
             string dir = Path.GetDirectoryName(Path.GetFullPath(FilePath));
             Directory.CreateDirectory(dir);
             File.WriteAllText(FilePath, sb.ToString());
-        }
-
-        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
-
-        static string Unescape(string s)
-        {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                if (s[i] == '\\' && i + 1 < s.Length)
-                {
-                    char c = s[++i];
-                    sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c);
-                }
-                else
-                {
-                    sb.Append(s[i]);
-                }
-            }
-            return sb.ToString();
         }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
