@@ -117,7 +117,8 @@ public static partial class Scenes
         }
     }
 
-    /* A ready dialog (of the level grid, or of the game after Next): the trial bullet (10 bullets), its stability and the finger. */
+    /* A ready dialog (of the level grid, or of the game after Next): the trial bullet (10 bullets),
+       its stability and the finger. */
     static DialogReady ReadyDialog(GameObject root, string name)
     {
         GameObject dialog = Child(root, name);

@@ -1,9 +1,9 @@
 /*
  * Places the level's target at its distance (from the level table; an online match keeps the
  * laid-out one), keeping its laid-out height and side, and swings it from side to side while
- * the level has a moving target (targetType 1). In the reward and gift levels the balloon board stands at that distance
- * with a fresh pattern of balloons (hidden in the other levels). Tells how many things there
- * are to shoot.
+ * the level has a moving target (targetType 1). In the reward and gift levels the balloon board
+ * stands at that distance with a fresh pattern of balloons (hidden in the other levels). Tells
+ * how many things there are to shoot.
  */
 using UnityEngine;
 

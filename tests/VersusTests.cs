@@ -89,7 +89,7 @@ public class VersusTests
     public void FiveRoundsEachEndInAWinThatPaysTheRewardAndTheExperienceAndShopOpensTheShop()
     {
         // The steadiest rifle with no wind puts every shot in the 10 ring or better, while the computer,
-        // having lost three of four saved matches, aims loosely: the match is won, however the turns go.
+        // having lost three of four saved matches, aims loosely (the 10 ring one shot in eight): a win.
         // A level at 79 m, out of the rifle's range, is entered first: the match's target stays at 10 m.
         string[] farLevel = { "wait 1", "click MenuScene/buttonPlay", "wait 0.5", "click LevelScene/levelSmall/level149",
             "click LevelScene/dialogReady/Start", "wait 1", "click GameScene/panelGameBegin/panel/BtOK", "wait 1",
