@@ -42,8 +42,8 @@ public class VersusTests
        that turn is left to run late, then the player shoots, or takes no shot at all. */
     static string[] Match(bool shoot, params string[] after)
     {
-        return ToStage(1).Concat(Poll("GameScene/panelVSTurnOnline", 9)).Concat(new[] { "click GameScene/buttonScoreBoard", "wait 0.2",
-                "show GameScene/panelScoreBoard", "click GameScene/panelScoreBoard/hide", "wait 16.3", "show GameScene/textTips" })
+        return ToStage(1).Concat(Poll("GameScene/panelVSTurnOnline", 10.5f)).Concat(new[] { "click GameScene/buttonScoreBoard", "wait 0.2",
+                "show GameScene/panelScoreBoard", "click GameScene/panelScoreBoard/hide", "wait 15.8", "show GameScene/textTips" })
             .Concat(shoot ? Shots(30) : new[] { "wait 180" }).Concat(new[] { "wait 8", "show " + Over }).Concat(after).ToArray();
     }
 
@@ -116,27 +116,29 @@ public class VersusTests
     }
 
     [Fact]
-    public void AMatchWithNoShotIsLostCoinsOpenThePurchasePanelAndRematchStartsANewMatchUnlessTheOpponentLeft()
+    public void AMatchWithNoShotIsLostCoinsOpenThePurchasePanelAndRematchStartsANewMatch()
     {
-        // the computer's rifle is never the player's: its turn shows another gun, which the camera follows
-        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "1000", "BuyBow4", "1", "BowDefault", "4"), Match(false, new[] { "wait 3", "click " + Over + "/btCoin", "wait 0.5",
-            "show GameScene/panelPurchase", "show " + Over + "/btRematch", "click " + Over + "/btRematch" }
-            .Concat(Poll("GameScene/panelVSTurnOnline", 8)).Concat(new[] { "click " + Over + "/btBack", "wait 2", "show MenuScene/buttonVS" }).ToArray()));
-        Assert.Contains("  lose \"LOSE\"", run.Output);
-        Assert.Contains("panelPurchase", run.Output);
-        // whether the computer leaves after a match is its own draw
-        bool left = run.Output.Contains("btRematch (disabled)");
-        if (left)
+        // in-process, to settle the computer's draw of leaving once the match is over: it stays;
+        // its rifle is never the player's: its turn shows another gun, which the camera follows
+        TestKit.FreshPrefs("UserCoins", "1000", "BuyBow4", "1", "BowDefault", "4");
+        GameHelper.NEXTSCENE = 1;
+        Host.Start();
+        string[] commands = Match(false, "wait 3", "click " + Over + "/btCoin", "wait 0.5", "show GameScene/panelPurchase", "show " + Over + "/btRematch",
+            "click " + Over + "/btRematch").Concat(Poll("GameScene/panelVSTurnOnline", 8)).ToArray();
+        int end = System.Array.IndexOf(commands, "wait 180");
+        string output = Do(commands.Take(end));
+        for (int i = 0; i < 30 * 180 && !Engine.Find(Over).activeInHierarchy; i++)
         {
-            Assert.Equal("900", run.Pref("UserCoins"));
-            Assert.Contains("buttonVS", run.Output);
+            Engine.Frame();
         }
-        else
-        {
-            Assert.Equal("800", run.Pref("UserCoins"));
-            Assert.Contains("panelVSTurnOnline\n  Label \"1\"\n  turn {yourTurn}", run.Output.Substring(run.Output.LastIndexOf("btRematch")));
-        }
-        Assert.DoesNotContain("Exception", run.Log);
+        ItemManager.is_oppo_left = false;
+        output += Do(commands.Skip(end + 1));
+        Assert.Contains("  lose \"LOSE\"", output);
+        Assert.Contains("panelPurchase", output);
+        Assert.Contains("btRematch\n", output);
+        Assert.Contains("panelVSTurnOnline\n  Label \"1\"\n  turn {yourTurn}", output.Substring(output.LastIndexOf("btRematch")));
+        Assert.Equal(800, GameVar.GetUserCoins());
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
