@@ -145,7 +145,7 @@ public class VersusTests
     public void TheExitButtonWarnsCloseStaysAndOkLeavesForTheMenu()
     {
         const string warning = "GameScene/dialogWarningPvp";
-        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "100"), ToStage(1).Concat(new[] { "wait 10",
+        Run run = TestKit.Host(TestKit.Prefs("UserCoins", "100"), ToStage(1).Concat(new[] { "wait 11",
             "click GameScene/uiUpperVSOnline/BtExit", "wait 0.3", "show " + warning, "click " + warning + "/panel/BtClose", "wait 0.3",
             "show " + warning, "show GameScene/uiUpperVSOnline", "click GameScene/uiUpperVSOnline/BtExit", "wait 0.3",
             "click " + warning + "/panel/BtOK", "wait 2", "show MenuScene/buttonVS" }).ToArray());
