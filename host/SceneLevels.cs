@@ -33,9 +33,10 @@ public static partial class Scenes
 
         Child(root, "panelPurchase").SetActive(false);
         Child(root, "playerInfo").SetActive(false);
-        Child(root, "btAchivements").GetComponent<TweenScale>().to = new Vector3(1.2f, 1.2f, 1f);
-        Child(root, "btAchivements").GetComponent<TweenScale>().style = UITweener.Style.PingPong;
-        Child(root, "btAchivements").GetComponent<TweenScale>().enabled = false;
+        TweenScale pulse = Child(root, "btAchivements").GetComponent<TweenScale>();
+        pulse.to = new Vector3(1.2f, 1.2f, 1f);
+        pulse.style = UITweener.Style.PingPong;
+        pulse.enabled = false;
 
         LevelGrid(root);
         StageList(root);

@@ -53,6 +53,15 @@ public class VersusTests
         return string.Concat(commands.Select(Host.Command));
     }
 
+    /* In-process: runs frames, at most that many, until the object at path is shown. */
+    static void FramesUntilShown(string path, int frames)
+    {
+        for (int i = 0; i < frames && !Engine.Find(path).activeInHierarchy; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
     [Fact]
     public void AStageTakesItsFeeAndMatchesAnOpponentBackCancelsAndTooFewCoinsOpenThePurchasePanel()
     {
@@ -64,10 +73,7 @@ public class VersusTests
             "show LevelScene/panelPurchase", "show LevelScene/coinsTotal", "key Escape", "wait 0.5",
             "click " + Panel + "stage1", "wait 0.5", "show LevelScene/coinsTotal", "show " + Panel + "matching/playerMine",
             "click LevelScene/buttonBack", "wait 0.5", "show LevelScene/coinsTotal", "show " + Panel + "stage1", "click " + Panel + "stage1" }));
-        for (int i = 0; i < 300 && !Engine.Find(Panel + "matching/playerOppo").activeInHierarchy; i++)
-        {
-            Engine.Frame();
-        }
+        FramesUntilShown(Panel + "matching/playerOppo", 300);
         output += Do(new[] { "show " + Panel + "matching/playerOppo/playerCoin", "click LevelScene/buttonBack", "wait 3",
             "show LevelScene/coinsTotal", "click " + Panel + "stage2" }
             .Concat(Poll(Panel + "matching", 8)).Concat(new[] { "wait 3", "show GameScene/uiUpperVSOnline" }));
@@ -127,10 +133,7 @@ public class VersusTests
             "click " + Over + "/btRematch").Concat(Poll("GameScene/panelVSTurnOnline", 8)).ToArray();
         int end = System.Array.IndexOf(commands, "wait 180");
         string output = Do(commands.Take(end));
-        for (int i = 0; i < 30 * 180 && !Engine.Find(Over).activeInHierarchy; i++)
-        {
-            Engine.Frame();
-        }
+        FramesUntilShown(Over, 30 * 180);
         ItemManager.is_oppo_left = false;
         output += Do(commands.Skip(end + 1));
         Assert.Contains("  lose \"LOSE\"", output);
