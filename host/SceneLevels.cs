@@ -42,7 +42,7 @@ public static partial class Scenes
         StageList(root);
         ReadyDialog(root, "dialogReady");
         Shop(root, scene);
-        Achievements(root);
+        Achievements(root, "dialogAchievements");
         VsOnline(root);
     }
 
@@ -217,10 +217,11 @@ public static partial class Scenes
         return container.GetComponent<UIWidget>();
     }
 
-    /* The achievements dialog and its row: what to do, progress, bar, award and the collect button. */
-    static void Achievements(GameObject root)
+    /* The achievements dialog (scene 2's and the menu's) and its row: what to do, progress, bar,
+       award and the collect button. */
+    static void Achievements(GameObject root, string name)
     {
-        GameObject dialog = Child(root, "dialogAchievements");
+        GameObject dialog = Child(root, name);
         DialogAchievements achievements = dialog.AddComponent<DialogAchievements>();
         GameObject row = Engine.Asset(new GameObject("task"));
         foreach (string label in new[] { "name", "progress", "award" })

@@ -13,11 +13,12 @@ public static partial class Scenes
 
         GameObject root = new GameObject("MenuScene");
         MenuBackdrop(root);
-        foreach (string panel in new[] { "panelSetting", "panelAchievement", "panelExit", "panelPurchase", "dialogWarning" })
+        foreach (string panel in new[] { "panelSetting", "panelExit", "panelPurchase", "dialogWarning" })
         {
             Child(root, panel).SetActive(false);
         }
         Child(root, "panelExit").AddComponent<DialogExitController>();
+        Achievements(root, "panelAchievement");
 
         GameObject dailyBonus = Child(root, "panelDailyBonus");
         dailyBonus.SetActive(false);

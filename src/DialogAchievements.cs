@@ -1,10 +1,10 @@
 /*
- * The achievements dialog of the level screen. Each time it is shown it lists the tasks of
- * LevelLoader.taskList, one row each from itemPrefab under grid: what to do, the progress
+ * The achievements dialog of the level screen and the menu. Each time it is shown it lists the
+ * tasks of LevelLoader.taskList, one row each from itemPrefab under grid: what to do, the progress
  * (counted from the sources LevelScene.CheckAchievementsFinished reads) with a bar, the award,
  * and a collect button once the task is reached. Collecting adds the award's coins and marks it
  * collected in ItemManager, so it is paid once. Close hides the dialog and, when it was opened
- * from the shop, brings the shop back.
+ * from the level screen's shop, brings the shop back.
  */
 using UnityEngine;
 
@@ -142,7 +142,7 @@ public class DialogAchievements : MonoBehaviour, OnButtonClickListener
     {
         if (buttonId == -1)
         {
-            if (levelScene.GetIsGunShow())
+            if (levelScene != null && levelScene.GetIsGunShow())
             {
                 levelScene.SetIsGunShow(false);
                 levelScene.panelShop.SetActive(true);

@@ -196,9 +196,19 @@ public class LevelsTests
     }
 
     [Fact]
-    public void AchievementAwardIsCollectedOnceTheButtonPulsesWhileOneWaitsAndTheShopComesBack()
+    public void AchievementAwardIsCollectedOnceInTheMenuOrTheShopTheButtonPulsesWhileOneWaitsAndTheShopComesBack()
     {
-        Launch("buttonShop", "SceneCount0", "60", "UserCoins", "0");
+        Launch("buttonAchievement", "SceneCount0", "60", "SceneCount1", "10", "UserCoins", "0");
+        Host.Command("click MenuScene/panelAchievement/grid/task3/btCollect");
+        Host.Command("click MenuScene/panelAchievement/grid/task3/btCollect");
+        Host.Command("wait 0.1");
+        Assert.Contains("Label \"100\"", Host.Show("MenuScene/BtCoin"));
+        Host.Command("click MenuScene/panelAchievement/buttonClose");
+        Host.Command("wait 0.5");
+        Assert.False(Active("MenuScene/panelAchievement"));
+        Host.Command("click MenuScene/buttonShop");
+        Host.Command("wait 0.5");
+
         Host.Command("click LevelScene/btAchivements");
         Assert.False(Active("LevelScene/panelShop"));
         string task0 = Host.Show("LevelScene/dialogAchievements/grid/task0");
@@ -210,7 +220,7 @@ public class LevelsTests
         Host.Command("click LevelScene/dialogAchievements/grid/task0/btCollect");
         Host.Command("click LevelScene/dialogAchievements/grid/task0/btCollect");
         Assert.Contains("label \"COLLECTED\"", Host.Show("LevelScene/dialogAchievements/grid/task0"));
-        Assert.Equal(100, GameVar.GetUserCoins());
+        Assert.Equal(200, GameVar.GetUserCoins());
         Assert.True(ItemManager.Instance().IsTaskAwardCollected(11));
 
         Host.Command("click LevelScene/dialogAchievements/buttonClose");
@@ -227,7 +237,7 @@ public class LevelsTests
         Host.Command("click LevelScene/dialogAchievements/buttonClose");
         Host.Command("wait 0.5");
         Assert.False(Engine.Find("LevelScene/btAchivements").GetComponent<TweenScale>().enabled);
-        Assert.Equal(400, PlayerPrefs.GetInt("UserCoins"));
+        Assert.Equal(500, PlayerPrefs.GetInt("UserCoins"));
         Assert.Empty(Engine.Errors);
     }
 
