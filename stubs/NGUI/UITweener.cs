@@ -1,15 +1,15 @@
 /*
  * Stand-in for NGUI's tweens: UITweener and the three the game uses (TweenAlpha, TweenPosition,
  * TweenScale). An enabled tween plays by itself in Update on unscaled time: it waits `delay`,
- * runs for `duration`, then disables itself and calls onFinished with `current` set to it; a Loop
- * tween starts over instead, and a PingPong tween turns back.
+ * runs for `duration`, then disables itself and calls onFinished with `current` set to it; a
+ * PingPong tween turns back instead.
  */
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
+    public enum Style { Once, PingPong }
 
     /* The tween whose onFinished callbacks are running. */
     public static UITweener current;
@@ -71,11 +71,7 @@ public abstract class UITweener : MonoBehaviour
         bool done = mDirection > 0 ? mFactor >= 1f : mFactor <= 0f;
         mFactor = Mathf.Clamp01(mFactor);
         OnUpdate(mFactor);
-        if (done && style == Style.Loop)
-        {
-            mFactor = 1f - mFactor;
-        }
-        else if (done && style == Style.PingPong)
+        if (done && style == Style.PingPong)
         {
             mDirection = -mDirection;
         }
