@@ -111,7 +111,9 @@ public class ArrowTypeChanger : MonoBehaviour
         if (isChangeArrow)
         {
             isChangeArrow = false;
-            ChangeArrow(arrowIndex,false);
+            int index = arrowIndex;
+            arrowIndex = -1;
+            ChangeArrow(index,false);
         }
     }
 }

@@ -260,6 +260,7 @@ public class CameraMove : MonoBehaviour {
 					blurMotion.enabled = false;
 					
 					jingtoutime=0;
+					testCameraPos=Vector3.zero;
 				}
 				break;
 			case GameState.StartTouching:

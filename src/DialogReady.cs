@@ -139,7 +139,7 @@ public class DialogReady : MonoBehaviour, OnButtonClickListener
     {
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            gameObject.SetActive(false);
+            OnButtonClick(2);
             useingame = false;
         }
     }

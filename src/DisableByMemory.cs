@@ -5,10 +5,6 @@
 using UnityEngine;
 
 public class DisableByMemory : MonoBehaviour {
-	void Awake() {
-		gameObject.SetActive(false);
-	}
-
 	void OnEnable() {
 		// Both the SDK and memory limits must hold together.
 		if (Platform.GetSDKLevel() <= Var.DISABLE_ANDROID_SDK_LEVEL && Platform.GetMemoryInfo() < Var.DISABLE_MEMORY) {

@@ -15,6 +15,7 @@ public class FestivalDate : System.IComparable {
 	
 	public int CompareTo( object yy ) {
 		FestivalDate yy2 = yy as FestivalDate;
+		if ( is_festival == yy2.is_festival && index == yy2.index ) return 0;
 		if ( is_festival && !yy2.is_festival ) return -1;
 		if ( !is_festival && yy2.is_festival || index >= yy2.index ) return 1;
 		return -1;

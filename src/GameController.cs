@@ -1685,6 +1685,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
     private void OnDestroy()
     {
         global::DialogReady.useingame = false;
+        Destory();
     }
 
     private void OnEnable()
@@ -2134,6 +2135,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         if (!shown && this.IsDistanceNotEnough())
         {
             ShowTips("The Sniper rifle range is not enough", Color.red);
+            shown = true;
         }
         if ((!shown) && ((GameVar.gameMode == GameMode.VsOnline) && (this.playerCurrent == 0)))
         {

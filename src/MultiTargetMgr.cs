@@ -144,9 +144,9 @@ public class MultiTargetMgr : MonoBehaviour
         {
             for (int j = 0; j < all_targets.Length; j++)
             {
-                // Each sorted z is matched back to its targets by comparing the values truncated
-                // to int.
-                if ((int)all_targets[j].transform.position.z == (int)disList[i])
+                // Each sorted z is matched back to its targets not yet listed, so equal z values
+                // keep one slot each.
+                if (all_targets[j].transform.position.z == disList[i] && !list_curObj.Contains(all_targets[j]))
                 {
                     list_curObj.Add(all_targets[j]);
                 }

@@ -507,10 +507,10 @@ using UnityEngine;
         {
             this.indexCharacter = indexCharacter;
             GameObject restPanel = shopCharacterChanger.ChangeArrow(indexCharacter, true);
-            restPanel.GetComponent<LoopAnimation>().SetAnimationNames("zhanshiposs", "zhanshihuxi");
 
             if (restPanel != null)
             {
+                restPanel.GetComponent<LoopAnimation>().SetAnimationNames("zhanshiposs", "zhanshihuxi");
                 PlayerPartHider sd = restPanel.GetComponent<PlayerPartHider>();
                 if (sd != null)
                     sd.HideParts();

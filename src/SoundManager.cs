@@ -22,7 +22,7 @@ using UnityEngine;
 
         public void StopSound(SoundIds SOUND_ID)
         {
-            if (GameVar.GetSoundOn() && audioSources != null && soundIds != null)
+            if (audioSources != null && soundIds != null)
             {
                 for (int i = 0; i < soundIds.Length; i++)
                 {

@@ -308,9 +308,10 @@ public class GameComponentsTests
 
         MultiTargetMgr targets = MultiTargetMgr.Instance;
         GameObject far = (GameObject)UnityEngine.Object.Instantiate(near);
-        far.transform.position = new Vector3(0f, 1.66f, 30f);
+        // the two farther ones are in the same whole metre: each still gets its own slot, in order
+        far.transform.position = new Vector3(0f, 1.66f, 20.7f);
         GameObject middle = (GameObject)UnityEngine.Object.Instantiate(near);
-        middle.transform.position = new Vector3(0f, 1.66f, 20f);
+        middle.transform.position = new Vector3(0f, 1.66f, 20.2f);
         near.transform.position = new Vector3(0f, 1.66f, 10f);
         targets.all_targets = new[] { far, near, middle };
         targets.InitMultiTargets();

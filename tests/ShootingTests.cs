@@ -103,7 +103,9 @@ public class ShootingTests
             Show("DialogReady"), new[] { "click " + G + "DialogReady/Gift", "wait 0.5" }, Show("DialogReady/ReadyArrow", "DialogReady/property"),
             new[] { "click " + G + "DialogReady/Start", "wait 0.5" },
             Show("panelGameBegin/panel/TextLevel"), new[] { "click " + G + "panelGameBegin/panel/BtOK", "wait 1" },
-            Shots(5, 0, 1000), new[] { "click " + G + "panelGameOver/panel/lose/BtMenu", "wait 1", "show LevelScene/levelSmall/level2/level" });
+            Shots(5, 0, 0), new[] { "wait 5", "click " + G + "panelGameOver/panel/win/BtNext", "wait 1", "key Escape", "wait 0.5" },
+            Show("DialogReady", "panelGamePaused", "panelGameBegin/panel/TextLevel"), new[] { "click " + G + "panelGameBegin/panel/BtOK", "wait 1" },
+            Shots(5, 0, 1000), new[] { "click " + G + "panelGameOver/panel/lose/BtMenu", "wait 1", "show LevelScene/levelSmall/level3/level" });
 
         Assert.Contains("TextScore \"+ 2\"", run.Output);
         Assert.Contains("TextLevel \"1\"", run.Output);
@@ -112,8 +114,12 @@ public class ShootingTests
         Assert.Equal(1, run.Output.Split('\n').Count(l => l == "ReadyArrow"));
         Assert.Matches("ReadyArrow\n  bullet[1-9]\\(Clone\\)\nproperty\n  text \"[0-9.]+\"", run.Output.Replace("\r", ""));
         Assert.Contains("TextLevel \"2\"", run.Output);
-        Assert.Contains("level \"2\"", run.Output);
-        Assert.Equal("1", run.Pref("NewLevelCount"));
+        // Escape in the next level's ready dialog closes it as its Close does: the level's tasks are shown, not the pause
+        Assert.Equal(1, run.Output.Split('\n').Count(l => l == "DialogReady"));
+        Assert.DoesNotContain("panelGamePaused", run.Output);
+        Assert.Contains("TextLevel \"3\"", run.Output);
+        Assert.Contains("level \"3\"", run.Output);
+        Assert.Equal("2", run.Pref("NewLevelCount"));
     }
 
     [Fact]
