@@ -1335,18 +1335,18 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             case ButtonIds.BUTTON_MUSIC:
             {
 
-                bool musicOn = !GameVar.GetSoundOn();
-                GameVar.SetSoundOn(musicOn);
+                bool musicOn = !GameVar.GetMusicOn();
+                GameVar.SetMusicOn(musicOn);
                 this.SetMusicButtonStatus(musicOn);
+                MusicManager.GetInstance().SetMusicOn(musicOn);
                 break;
             }
             case ButtonIds.BUTTON_SOUND:
             {
 
-                bool soundOn = !GameVar.GetMusicOn();
-                GameVar.SetMusicOn(soundOn);
+                bool soundOn = !GameVar.GetSoundOn();
+                GameVar.SetSoundOn(soundOn);
                 this.SetSoundButtonStatus(soundOn);
-                MusicManager.GetInstance().SetMusicOn(soundOn);
                 break;
             }
             case ButtonIds.BUTTON_TUTORIAL_BUY_0:
@@ -2478,8 +2478,8 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     }
                     Platform.ShowFeatureView();
                     this.Pause(true);
-                    this.SetMusicButtonStatus(GameVar.GetSoundOn());
-                    this.SetSoundButtonStatus(GameVar.GetMusicOn());
+                    this.SetMusicButtonStatus(GameVar.GetMusicOn());
+                    this.SetSoundButtonStatus(GameVar.GetSoundOn());
                     break;
 
                 case Panels.PANEL_BUY:

@@ -115,8 +115,8 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 		GameHelper.InitButtonClickListener(dialogWarning.transform.Find("panel/BtOK"), BUTTON_DIALOG_CANCEL, this);
 		GameHelper.InitButtonClickListener(GameExit, 48, this);
 
-		SetMusicButtonStatus(GameVar.GetSoundOn());
-		SetSoundButtonStatus(GameVar.GetMusicOn());
+		SetMusicButtonStatus(GameVar.GetMusicOn());
+		SetSoundButtonStatus(GameVar.GetSoundOn());
 		
 		GameHelper.EnterMainSceneCount ++;
 		GameHelper.getInstance().SetMenuScene(this);
@@ -185,15 +185,15 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 				GameHelper.NEXTSCENE = 3;
 				Application.LoadLevel(0);
 				break;
-			case BUTTON_MUSIC:
+			case BUTTON_SOUND:
 				bool soundOn = !GameVar.GetSoundOn();
 				GameVar.SetSoundOn(soundOn);
-				SetMusicButtonStatus(soundOn);
+				SetSoundButtonStatus(soundOn);
 				break;
-			case BUTTON_SOUND:
+			case BUTTON_MUSIC:
 				bool musicOn = !GameVar.GetMusicOn();
 				GameVar.SetMusicOn(musicOn);
-				SetSoundButtonStatus(musicOn);
+				SetMusicButtonStatus(musicOn);
 				
 				MusicManager.GetInstance().SetMusicOn(musicOn);
 				break;

@@ -145,7 +145,7 @@ public class MenuInProcessTests
         Assert.True(model.IsPlaying("huxi"));
         AudioSource music = MusicManager.GetInstance().musics[0];
         Assert.True(music.isPlaying && music.mute);
-        Host.Command("click MenuScene/buttonSound");
+        Host.Command("click MenuScene/buttonMusic");
         Assert.False(music.mute);
         Assert.Empty(Engine.Errors);
     }
