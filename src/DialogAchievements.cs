@@ -82,15 +82,15 @@ public class DialogAchievements : MonoBehaviour, OnButtonClickListener
         }
         else if (task.id_big == Var.ACHIEVEMENT_TYPE_LEVEL)
         {
-            return im.GetLevel(0);
+            return im.GetLevel(Var.ID_SELF);
         }
         else if (task.id_big == Var.ACHIEVEMENT_TYPE_WINS)
         {
-            return im.GetPlayer(0).wins;
+            return im.GetPlayer(Var.ID_SELF).wins;
         }
         else if (task.id_big == Var.ACHIEVEMENT_TYPE_WINS_STREAK)
         {
-            return im.GetPlayer(0).max_win_streak;
+            return im.GetPlayer(Var.ID_SELF).max_win_streak;
         }
         else if (task.id_big >= Var.ACHIEVEMENT_TYPE_SCENE_0 && task.id_big <= Var.ACHIEVEMENT_TYPE_SCENE_4)
         {

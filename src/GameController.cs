@@ -168,11 +168,11 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
     public void setInfoMove()
     {
-        Vector3 vector = PlayerAiming.Instance().GetTargetAimPosition();
-        Vector3 vector2 = UICamera.mainCamera.ScreenToWorldPoint(this.crossHairPos.position);
-        Ray ray = Camera.main.ScreenPointToRay(vector2);
+        Vector3 targetAimPosition = PlayerAiming.Instance().GetTargetAimPosition();
+        Vector3 crossHairPoint = UICamera.mainCamera.ScreenToWorldPoint(this.crossHairPos.position);
+        Ray ray = Camera.main.ScreenPointToRay(crossHairPoint);
         Vector3 direction = ray.direction;
-        Vector3 from = vector - Camera.main.transform.position;
+        Vector3 from = targetAimPosition - Camera.main.transform.position;
         this.aimMoveAngle = Vector3.Angle(direction, from);
         this.aimMoveDir = Vector3.Cross(direction, from).normalized;
     }
@@ -247,7 +247,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             this.scoreTotalPlayer1 += score;
         }
 
-        bool flag =false;
+        bool arrowAdded = false;
         if (GameVar.gameMode == GameMode.SinglePlayer)
         {
 
@@ -258,7 +258,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             }
             if (!this.starScoreShowed && (this.scoreTotalPlayer0 >= GameVar.dataLevel.scoreTarget) && this.pendingTop < 10)
             {
-                this.pendingArray[this.pendingTop++] = 3;
+                this.pendingArray[this.pendingTop++] = STAR_TYPE_SCORE;
                 this.starScoreShowed = true;
                 if (!this.panelShowStarEffect.active)
                 {
@@ -270,7 +270,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 this.count9Ring++;
                 if (((GameVar.dataLevel.target9Count > 0) && (GameVar.dataLevel.target9Count == this.count9Ring)) && (this.pendingTop < 10))
                 {
-                    this.pendingArray[this.pendingTop++] = 0;
+                    this.pendingArray[this.pendingTop++] = STAR_TYPE_9_RING;
                     if (!this.panelShowStarEffect.active)
                     {
                         ShowNextStar();
@@ -282,7 +282,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 this.count10Ring++;
                 if (((GameVar.dataLevel.target10Count > 0) && (GameVar.dataLevel.target10Count == this.count10Ring)) && (this.pendingTop < 10))
                 {
-                    this.pendingArray[this.pendingTop++] = 1;
+                    this.pendingArray[this.pendingTop++] = STAR_TYPE_10_RING;
                     if (!this.panelShowStarEffect.active)
                     {
                         ShowNextStar();
@@ -293,7 +293,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     this.countHitBullEye++;
                     if (((GameVar.dataLevel.bullEyeCount > 0) && (GameVar.dataLevel.bullEyeCount == this.countHitBullEye)) && (this.pendingTop < 10))
                     {
-                        this.pendingArray[this.pendingTop++] = 2;
+                        this.pendingArray[this.pendingTop++] = STAR_TYPE_HIT_BULLEYE;
                         if (!this.panelShowStarEffect.active)
                         {
                             ShowNextStar();
@@ -306,19 +306,19 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 if ((score == 10) && this.playerAiming.IsTargetCenterShoot())
                 {
                     this.AddArrow(2);
-                    flag = true;
+                    arrowAdded = true;
                 }
                 else if (score >= 9)
                 {
                     this.AddArrow(1);
-                    flag = true;
+                    arrowAdded = true;
                 }
             }
         }
         
         touchable = false;
 
-        if (!flag)
+        if (!arrowAdded)
         {
             Invoke("CheckGameEnd", 1.5f);
         }
@@ -432,21 +432,21 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         this.panelTutorial.SetActiveRecursively(true);
                         string text = GameVar.item_des[0];
                         this.panelTutorial.transform.Find("Sprite/Label").GetComponent<UILabel>().text = text.Replace("\\n", "\n");
-                        Transform hand = this.panelTutorial.transform.Find("panel/Hand2").transform;
-                        hand.gameObject.SetActive(false);
-                        Transform hand2 = this.panelTutorial.transform.Find("panel/Hand").transform;
-                        hand2.gameObject.SetActive(true);
+                        Transform hand2 = this.panelTutorial.transform.Find("panel/Hand2").transform;
+                        hand2.gameObject.SetActive(false);
+                        Transform hand = this.panelTutorial.transform.Find("panel/Hand").transform;
+                        hand.gameObject.SetActive(true);
                     }
                     else if ((level >= 13) && !GameVar.IsTutorialBuyShowed(1))
                     {
                         GameVar.SetTutorialBuyShowed(1);
                         this.panelTutorial.SetActiveRecursively(true);
-                        string text2 = GameVar.item_des[1];
-                        this.panelTutorial.transform.Find("Sprite/Label").GetComponent<UILabel>().text = text2.Replace("\\n", "\n");
-                        Transform hand = this.panelTutorial.transform.Find("panel/Hand2").transform;
-                        hand.gameObject.SetActive(true);
-                        Transform hand2 = this.panelTutorial.transform.Find("panel/Hand").transform;
-                        hand2.gameObject.SetActive(false);
+                        string text = GameVar.item_des[1];
+                        this.panelTutorial.transform.Find("Sprite/Label").GetComponent<UILabel>().text = text.Replace("\\n", "\n");
+                        Transform hand2 = this.panelTutorial.transform.Find("panel/Hand2").transform;
+                        hand2.gameObject.SetActive(true);
+                        Transform hand = this.panelTutorial.transform.Find("panel/Hand").transform;
+                        hand.gameObject.SetActive(false);
                     }
                 }
                 this.effectShadow.SetActiveRecursively(false);
@@ -497,7 +497,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
     {
         if (GameHelper.isTutorialFromHelpButton)
         {
-            this.warnType = 2;
+            this.warnType = Var.WARN_TUTORIAL_OVER;
             ShowPanel(Panels.PANEL_WARNING, true);
             GameHelper.isTutorialFromHelpButton = false;
             GameVar.SetTutorialShowed();
@@ -507,7 +507,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         {
             if ((this.xscore == -1) && (!this.isDialogDistanceWarnShow && playerAiming.IsDistanceNotEnough()))
             {
-                this.warnType = 3;
+                this.warnType = Var.WARN_DISTANCE_PROBLEM;
                 ShowPanel(Panels.PANEL_WARNING, true);
                 this.isDialogDistanceWarnShow = true;
             }
@@ -520,13 +520,13 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     {
                         GameHelper.DismissDialog(this.dialogProfile);
                     }
-                    if (GameVar.gameResult == 1)
+                    if (GameVar.gameResult == Var.PVP_RESULT_WIN)
                     {
                     	ItemManager.Instance().SetReward(GameVar.RewardCoin, GameVar.RewardExp);
                     }
                     ShowPanel(Panels.PANEL_VS_ONLINE_GAMEOVER, true);
                     GameVar.pvpTimes++;
-                    if (GameVar.gameResult == 1)
+                    if (GameVar.gameResult == Var.PVP_RESULT_WIN)
                     {
 						GameVar.SaveCoins(GameVar.RewardCoin);
                         string ss = PlayerPrefs.GetString("expTotal_");
@@ -592,7 +592,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         {
                             if(this.countMiss <= GameVar.dataLevel.missCount && this.pendingTop < 10)
                             {
-                                this.pendingArray[this.pendingTop++] = 4;
+                                this.pendingArray[this.pendingTop++] = STAR_TYPE_MISS;
                                 if (!this.panelShowStarEffect.active)
                                 {
                                     ShowNextStar();
@@ -656,7 +656,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         {
             if (this.panelVSOnlineGameOver.gameObject.active)
             {
-                this.OnButtonClick(0x21);
+                this.OnButtonClick((int)ButtonIds.BUTTON_VSONLINE_BACK);
             }
             else if (this.dialogProfile.gameObject.active)
             {
@@ -664,7 +664,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             }
             else if (!this.dialogWarning.gameObject.active)
             {
-                this.warnType = 100;
+                this.warnType = Var.WARN_LEAVE_ONLINE_GAME;
                 this.ShowPanel(Panels.PANEL_WARNING, true);
                 return true;
             }
@@ -683,12 +683,12 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
             if (this.panelRate.gameObject.active)
             {
-                this.OnButtonClick(0x17);
+                this.OnButtonClick((int)ButtonIds.BUTTON_DIALOG_RATE_LATER);
                 return true;
             }
             if (this.panelBuyCoins.gameObject.active)
             {
-                this.OnButtonClick(3);
+                this.OnButtonClick((int)ButtonIds.BUTTON_BUYCOINS_CANCEL);
                 return true;
             }
             if (this.panelGamePaused.gameObject.active)
@@ -768,48 +768,48 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
 
         GameHelper.InitButtonClickListener(this.buttonRevive, ButtonIds.BUTTON_REVIVE, this);
-        GameHelper.InitButtonClickListener(this.panelGameBegin.transform.Find("panel/BtOK"), 1, this);
-        GameHelper.InitButtonClickListener(this.panelBuyCoins.transform.Find("panel/BtOK"), 2, this);
-        GameHelper.InitButtonClickListener(this.panelBuyCoins.transform.Find("panel/BtClose"), 3, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/BtMenu"), 4, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/BtMenu"), 4, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/BtMenu"), 4, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/BtNext"), 5, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/BtNext"), 5, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/BtRetry"), 6, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/BtRetry"), 6, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/BtRetry"), 6, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/BtResume"), 7, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/BtRetry"), 8, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/BtMenu"), 9, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/btMusic"), 0x18, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/btSound"), 0x19, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/BtResume"), 7, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/BtRetry"), 8, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/BtMenu"), 9, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/btMusic"), 0x18, this);
-        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/btSound"), 0x19, this);
-        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/BtMenu"), 10, this);
-        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/BtNext"), 11, this);
-        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/BtRetry"), 12, this);
-        GameHelper.InitButtonClickListener(this.buttonPause, 13, this);
-        GameHelper.InitButtonClickListener(this.buttonNavigator, 14, this);
-        GameHelper.InitButtonClickListener(this.buttonStabiliser, 15, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/panelBuy/btcoin"), 0x10, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/panelBuy/btshop"), 0x11, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/panelBuy/btcoin"), 0x10, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/panelBuy/btshop"), 0x11, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/panelBuy/btcoin"), 0x10, this);
-        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/panelBuy/btshop"), 0x11, this);
-        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/panelBuy/btcoin"), 0x10, this);
-        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/panelBuy/btshop"), 0x11, this);
-        GameHelper.InitButtonClickListener(this.dialogWarning.transform.Find("panel/BtOK"), 20, this);
-        GameHelper.InitButtonClickListener(this.dialogWarning.transform.Find("panel/BtClose"), 0x15, this);
-        GameHelper.InitButtonClickListener(this.dialogWarning.transform.Find("BtClose"), 0x15, this);
-        GameHelper.InitButtonClickListener(this.dialogWarningShop.transform.Find("panel/BtClose"), -100, this);
-        GameHelper.InitButtonClickListener(this.dialogWarningShop.transform.Find("panel/Pay"), 200, this);
-        GameHelper.InitButtonClickListener(this.panelRate.transform.Find("bg/btRate"), 0x16, this);
-        GameHelper.InitButtonClickListener(this.panelRate.transform.Find("bg/btLater"), 0x17, this);
+        GameHelper.InitButtonClickListener(this.panelGameBegin.transform.Find("panel/BtOK"), ButtonIds.BUTTON_GAMESTART_OK, this);
+        GameHelper.InitButtonClickListener(this.panelBuyCoins.transform.Find("panel/BtOK"), ButtonIds.BUTTON_BUYCOINS_OK, this);
+        GameHelper.InitButtonClickListener(this.panelBuyCoins.transform.Find("panel/BtClose"), ButtonIds.BUTTON_BUYCOINS_CANCEL, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/BtMenu"), ButtonIds.BUTTON_GAMEOVER_MENU, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/BtMenu"), ButtonIds.BUTTON_GAMEOVER_MENU, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/BtMenu"), ButtonIds.BUTTON_GAMEOVER_MENU, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/BtNext"), ButtonIds.BUTTON_GAMEOVER_NEXT, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/BtNext"), ButtonIds.BUTTON_GAMEOVER_NEXT, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/BtRetry"), ButtonIds.BUTTON_GAMEOVER_RETRY, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/BtRetry"), ButtonIds.BUTTON_GAMEOVER_RETRY, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/BtRetry"), ButtonIds.BUTTON_GAMEOVER_RETRY, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/BtResume"), ButtonIds.BUTTON_GAMEPAUSED_RESUME, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/BtRetry"), ButtonIds.BUTTON_GAMEPAUSED_RETRY, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/BtMenu"), ButtonIds.BUTTON_GAMEPAUSED_MENU, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/btMusic"), ButtonIds.BUTTON_MUSIC, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelVS/btSound"), ButtonIds.BUTTON_SOUND, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/BtResume"), ButtonIds.BUTTON_GAMEPAUSED_RESUME, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/BtRetry"), ButtonIds.BUTTON_GAMEPAUSED_RETRY, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/BtMenu"), ButtonIds.BUTTON_GAMEPAUSED_MENU, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/btMusic"), ButtonIds.BUTTON_MUSIC, this);
+        GameHelper.InitButtonClickListener(this.panelGamePaused.transform.Find("panelNormal/btSound"), ButtonIds.BUTTON_SOUND, this);
+        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/BtMenu"), ButtonIds.BUTTON_GAMEOVERVS_MENU, this);
+        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/BtNext"), ButtonIds.BUTTON_GAMEOVERVS_NEXT, this);
+        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/BtRetry"), ButtonIds.BUTTON_GAMEOVERVS_RETRY, this);
+        GameHelper.InitButtonClickListener(this.buttonPause, ButtonIds.BUTTON_GAMEPAUSE, this);
+        GameHelper.InitButtonClickListener(this.buttonNavigator, ButtonIds.BUTTON_NAVIGATOR, this);
+        GameHelper.InitButtonClickListener(this.buttonStabiliser, ButtonIds.BUTTON_STABILISER, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/panelBuy/btcoin"), ButtonIds.BUTTON_GAMEOVER_COIN, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/win/panelBuy/btshop"), ButtonIds.BUTTON_GAMEOVER_SHOP, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/panelBuy/btcoin"), ButtonIds.BUTTON_GAMEOVER_COIN, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/lose/panelBuy/btshop"), ButtonIds.BUTTON_GAMEOVER_SHOP, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/panelBuy/btcoin"), ButtonIds.BUTTON_GAMEOVER_COIN, this);
+        GameHelper.InitButtonClickListener(this.panelGameOver.transform.Find("panel/reward/panelBuy/btshop"), ButtonIds.BUTTON_GAMEOVER_SHOP, this);
+        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/panelBuy/btcoin"), ButtonIds.BUTTON_GAMEOVER_COIN, this);
+        GameHelper.InitButtonClickListener(this.panelGameOverVS.transform.Find("panel/panelBuy/btshop"), ButtonIds.BUTTON_GAMEOVER_SHOP, this);
+        GameHelper.InitButtonClickListener(this.dialogWarning.transform.Find("panel/BtOK"), ButtonIds.BUTTON_DIALOG_WANR_OK, this);
+        GameHelper.InitButtonClickListener(this.dialogWarning.transform.Find("panel/BtClose"), ButtonIds.BUTTON_DIALOG_WARN_CANCEL, this);
+        GameHelper.InitButtonClickListener(this.dialogWarning.transform.Find("BtClose"), ButtonIds.BUTTON_DIALOG_WARN_CANCEL, this);
+        GameHelper.InitButtonClickListener(this.dialogWarningShop.transform.Find("panel/BtClose"), ButtonIds.BUTTON_DIALOG_SHOP_CLOSE, this);
+        GameHelper.InitButtonClickListener(this.dialogWarningShop.transform.Find("panel/Pay"), ButtonIds.BUTTON_DIALOG_SHOP_PAY, this);
+        GameHelper.InitButtonClickListener(this.panelRate.transform.Find("bg/btRate"), ButtonIds.BUTTON_DIALOG_RATE_OK, this);
+        GameHelper.InitButtonClickListener(this.panelRate.transform.Find("bg/btLater"), ButtonIds.BUTTON_DIALOG_RATE_LATER, this);
         GameHelper.InitButtonClickListener(this.panelBuyArrow, ButtonIds.BUTTON_BUYARROWPANEL, this);
         GameHelper.InitButtonClickListener(this.buttonScoreBoard, ButtonIds.BUTTON_SCORE_BOARD, this);
         GameHelper.InitButtonClickListener(this.panelScoreBoard.transform.Find("hide"), ButtonIds.BUTTON_SCORE_BOARD_PANEL, this);
@@ -823,7 +823,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
         for(int i = 0; i < items.Length; i++)
         {
-            GameHelper.InitButtonClickListener(items[i], (ButtonIds) (ButtonIds.BUTTON_INGAME_BUY_ITEM1 + (i)), this);
+            GameHelper.InitButtonClickListener(items[i], ButtonIds.BUTTON_INGAME_BUY_ITEM1 + i, this);
         }
 
         GameHelper.InitButtonClickListener(btn_item_pay, ButtonIds.BUTTON_INGAME_BUY_ITEM, this);
@@ -838,7 +838,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         GameHelper.InitButtonClickListener(this.dialogWarningPvp.transform.Find("panel/BtClose"), ButtonIds.BUTTON_PVP_DW_CLOSE, this);
         GameHelper.InitButtonClickListener(this.dialogWarningPvp.transform.Find("BtClose"), ButtonIds.BUTTON_PVP_DW_CLOSE, this);
 
-        GameHelper.InitButtonClickListener(this.buttonBreak, 0x9, this);
+        GameHelper.InitButtonClickListener(this.buttonBreak, ButtonIds.BUTTON_GAMEPAUSED_MENU, this);
     }
 
     public static GameController Instance()
@@ -891,7 +891,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
     public void PVPExitEvent()
     {
-        this.warnType = 100;
+        this.warnType = Var.WARN_LEAVE_ONLINE_GAME;
         ShowPanel(Panels.PANEL_WARNING, true);
     }
 
@@ -1107,7 +1107,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     {
                         if (GameVar.gameMode == GameMode.SinglePlayer)
                         {
-                            Platform.FlurryLogEvent(0x1388 + ((GameVar.levelBig * 30) + GameVar.levelSmall));
+                            Platform.FlurryLogEvent(Var.EVENT_LEVEL_BUY_ONE_MORE + ((GameVar.levelBig * 30) + GameVar.levelSmall));
                         }
                     }
                     else
@@ -1315,7 +1315,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             case ButtonIds.BUTTON_DIALOG_WARN_CANCEL:
                 this.ShowPanel(Panels.PANEL_WARNING, false);
                 this.panelBuyArrow.SetActiveRecursively(false);
-                if (this.warnType == 2)
+                if (this.warnType == Var.WARN_TUTORIAL_OVER)
                 {
                     GameHelper.NEXTSCENE = 1;
                     Application.LoadLevel(0);
@@ -1423,12 +1423,12 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 break;
 
             case ButtonIds.BUTTON_HEAD_MINE:
-                this.dialogProfile.Init(0, null);
+                this.dialogProfile.Init(Var.ID_SELF, null);
                 this.dialogProfile.gameObject.SetActiveRecursively(true);
                 break;
 
             case ButtonIds.BUTTON_HEAD_OPPO:
-                this.dialogProfile.Init(1, null);
+                this.dialogProfile.Init(Var.ID_OPPO, null);
                 this.dialogProfile.gameObject.SetActiveRecursively(true);
                 break;
 
@@ -1439,25 +1439,25 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 }
                 else
                 {
-                    Platform.ShowOriginalDialog(0x1f5);
+                    Platform.ShowOriginalDialog(Var.DIALOG_ORIGINAL_CHAT);
                 }
                 break;
 
             case ButtonIds.BUTTON_BUYARROW0:
                 this.panelBuyArrow.SetActiveRecursively(true);
-                GameObject gameObject3;
+                GameObject arrowButton;
                 for (int i = 1; i < 10; i++)
                 {
-                    gameObject3 = this.panelBuyArrow.transform.Find("btArrow" + i).transform.gameObject;
-                    if (gameObject3 != null)
+                    arrowButton = this.panelBuyArrow.transform.Find("btArrow" + i).transform.gameObject;
+                    if (arrowButton != null)
                     {
                         if (GameVar.GetArrowStatus(i) >= 1)
                         {
-                            gameObject3.transform.Find("light").gameObject.SetActiveRecursively(true);
+                            arrowButton.transform.Find("light").gameObject.SetActiveRecursively(true);
                         }
                         else
                         {
-                            gameObject3.transform.Find("light").gameObject.SetActiveRecursively(false);
+                            arrowButton.transform.Find("light").gameObject.SetActiveRecursively(false);
                         }
                     }
                 }
@@ -1837,17 +1837,17 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         airDirectionAlpha.PlayForward();
 
         airDirectionPositon.ResetToBeginning();
-        Vector3 vector3 = airDirectionPositon.from;
+        Vector3 from = airDirectionPositon.from;
         if (GameVar.airSpeed > 0)
         {
-            vector3.x = 31;
+            from.x = 31;
         }
         else
         {
-            vector3.x = -31;
+            from.x = -31;
         }
         airDirectionPositon.transform.position = airDirectionPositon.from;
-        airDirectionPositon.from = vector3;
+        airDirectionPositon.from = from;
         airDirectionPositon.enabled = true;
         airDirectionPositon.PlayForward();
     }
@@ -1919,24 +1919,24 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
     private void SetSoundButtonStatus(bool soundOn)
     {
-        UISprite buttonMusic = null;
+        UISprite buttonSound = null;
         if (GameVar.gameMode == GameMode.SinglePlayer)
         {
-            buttonMusic = this.panelGamePaused.transform.Find("panelNormal/btSound").GetComponent<UISprite>();
+            buttonSound = this.panelGamePaused.transform.Find("panelNormal/btSound").GetComponent<UISprite>();
         }
         else
         {
-            buttonMusic = this.panelGamePaused.transform.Find("panelVS/btSound").GetComponent<UISprite>();
+            buttonSound = this.panelGamePaused.transform.Find("panelVS/btSound").GetComponent<UISprite>();
         }
         if (soundOn)
         {
-            buttonMusic.GetComponent<UISprite>().spriteName = "btsound";
-            buttonMusic.GetComponent<UIButton>().normalSprite = "btsound";
+            buttonSound.GetComponent<UISprite>().spriteName = "btsound";
+            buttonSound.GetComponent<UIButton>().normalSprite = "btsound";
         }
         else
         {
-            buttonMusic.GetComponent<UISprite>().spriteName = "btsoundx";
-            buttonMusic.GetComponent<UIButton>().normalSprite = "btsoundx";
+            buttonSound.GetComponent<UISprite>().spriteName = "btsoundx";
+            buttonSound.GetComponent<UIButton>().normalSprite = "btsoundx";
         }
     }
 
@@ -1956,7 +1956,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
     {
         if (dialog_id == 1)
         {
-            warnType = 102;
+            warnType = Var.WARN_PLEASE_WAIT;
             ShowPanel(Panels.PANEL_WARNING, true);
         }
         return;
@@ -2093,23 +2093,23 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             tip.text = starStrings[type];
             switch (type)
             {
-                case 4:
+                case STAR_TYPE_MISS:
                     count.text = GameVar.dataLevel.missCount + "";
                     break;
 
-                case 0:
+                case STAR_TYPE_9_RING:
                     count.text = GameVar.dataLevel.target9Count + "";
                     break;
 
-                case 1:
+                case STAR_TYPE_10_RING:
                     count.text = GameVar.dataLevel.target10Count + "";
                     break;
 
-                case 3:
+                case STAR_TYPE_SCORE:
                     count.text = GameVar.dataLevel.scoreTarget + "";
                     break;
 
-                case 2:
+                case STAR_TYPE_HIT_BULLEYE:
                     count.text = GameVar.dataLevel.bullEyeCount + "";
                     break;
             }
@@ -2185,29 +2185,29 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     this.panelGameBegin.transform.Find("panel/bottom/SpriteRight/Score").GetComponent<UILabel>().text =
                         "" + GameVar.GetNewLevelHighestScore(GameVar.levelSmall);
                     int currentUIIndex = 1;
-                    this.textGameBeginTip[0].text = starStrings[3];
+                    this.textGameBeginTip[0].text = starStrings[STAR_TYPE_SCORE];
                     this.textGameBeginCount[0].text = "" + GameVar.dataLevel.scoreTarget;
                     if (GameVar.dataLevel.target9Count > 0)
                     {
-                        this.textGameBeginTip[currentUIIndex].text = starStrings[0];
+                        this.textGameBeginTip[currentUIIndex].text = starStrings[STAR_TYPE_9_RING];
                         this.textGameBeginCount[currentUIIndex].text = "" + GameVar.dataLevel.target9Count;
                         currentUIIndex++;
                     }
                     if ((currentUIIndex < 3) && (GameVar.dataLevel.target10Count > 0))
                     {
-                        this.textGameBeginTip[currentUIIndex].text = starStrings[1];
+                        this.textGameBeginTip[currentUIIndex].text = starStrings[STAR_TYPE_10_RING];
                         this.textGameBeginCount[currentUIIndex].text = "" + GameVar.dataLevel.target10Count;
                         currentUIIndex++;
                     }
                     if ((currentUIIndex < 3) && (GameVar.dataLevel.missCount > 0))
                     {
-                        this.textGameBeginTip[currentUIIndex].text = starStrings[4];
+                        this.textGameBeginTip[currentUIIndex].text = starStrings[STAR_TYPE_MISS];
                         this.textGameBeginCount[currentUIIndex].text = "" + GameVar.dataLevel.missCount;
                         currentUIIndex++;
                     }
                     if ((currentUIIndex < 3) && (GameVar.dataLevel.bullEyeCount > 0))
                     {
-                        this.textGameBeginTip[currentUIIndex].text = starStrings[2];
+                        this.textGameBeginTip[currentUIIndex].text = starStrings[STAR_TYPE_HIT_BULLEYE];
                         this.textGameBeginCount[currentUIIndex].text = "" + GameVar.dataLevel.bullEyeCount;
                         currentUIIndex++;
                     }
@@ -2319,24 +2319,24 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                                 }
                                 indexShow++;
                             }
-                            Platform.FlurryLogEvent(300 + (GameVar.levelBig * 30) + GameVar.levelSmall);
+                            Platform.FlurryLogEvent(Var.EVENT_LEVEL_COMPLETE + (GameVar.levelBig * 30) + GameVar.levelSmall);
                             switch (starCount)
                             {
                                 case 1:
-                                    Platform.FlurryLogEvent(500 + (GameVar.levelBig * 30) + GameVar.levelSmall);
+                                    Platform.FlurryLogEvent(Var.EVENT_LEVEL_STAR1 + (GameVar.levelBig * 30) + GameVar.levelSmall);
                                     star2.spriteName = "star2";
                                     star3.spriteName = "star2";
                                     break;
 
                                 case 2:
-                                    Platform.FlurryLogEvent(700 + (GameVar.levelBig * 30) + GameVar.levelSmall);
+                                    Platform.FlurryLogEvent(Var.EVENT_LEVEL_STAR2 + (GameVar.levelBig * 30) + GameVar.levelSmall);
                                     star2.spriteName = "star1";
                                     star3.spriteName = "star2";
                                     rewardCoin += (int)(GameVar.dataLevel.coinReward * 0.2f);
                                     break;
 
                                 case 3:
-                                    Platform.FlurryLogEvent(900 + (GameVar.levelBig * 30) + GameVar.levelSmall);
+                                    Platform.FlurryLogEvent(Var.EVENT_LEVEL_STAR3 + (GameVar.levelBig * 30) + GameVar.levelSmall);
                                     star2.spriteName = "star1";
                                     star3.spriteName = "star1";
                                     rewardCoin += (int)(GameVar.dataLevel.coinReward * 0.5f);
@@ -2349,7 +2349,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                             if (this.scoreTotalPlayer0 > GameVar.GetNewLevelHighestScore(GameVar.levelSmall))
                             {
                                 btWin.transform.Find("spriteLeft/newRecord").gameObject.SetActiveRecursively(true);
-                                Platform.FlurryLogEvent(0x44c + (GameVar.levelBig * 30) + GameVar.levelSmall);
+                                Platform.FlurryLogEvent(Var.EVENT_LEVEL_FULLSCORE + (GameVar.levelBig * 30) + GameVar.levelSmall);
                             }
                             else
                             {
@@ -2363,7 +2363,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                             rewardCoin += this.scoreTotalPlayer0;
                             if (this.arrowCountPlayer0 > 0)
                             {
-                                rewardCoin += (int)(this.arrowCountPlayer0 * 10);
+                                rewardCoin += this.arrowCountPlayer0 * 10;
                             }
                             GameVar.SetRewardLevelTime((GameVar.levelBig * 30) + GameVar.levelSmall);
                             btReward.gameObject.SetActiveRecursively(true);
@@ -2372,11 +2372,11 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
                             btReward.transform.Find("TextScore").GetComponent<UILabel>().text = "" + rewardCoin;
                         }
-                        if ((GameVar.levelSmall >= 9) && !GameVar.GetVSStatus(0))
+                        if ((GameVar.levelSmall >= Var.VS_UNLOCK_LEVEL) && !GameVar.GetVSStatus(0))
                         {
                             GameVar.SetVSStatus(0);
                         }
-                        if (GameVar.levelBig == 0 && GameVar.levelSmall == 4 && !GameVar.IsRateShow())
+                        if (GameVar.levelBig == 0 && GameVar.levelSmall == Var.RATE_LEVEL && !GameVar.IsRateShow())
                         {
                             GameVar.SetRateShow();
                             ShowPanel(Panels.PANEL_RATE, true);
@@ -2435,7 +2435,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         taskSprites[1] = panelNormal.transform.Find("tasks/task1/check").GetComponent<UISprite>();
                         taskSprites[2] = panelNormal.transform.Find("tasks/task2/check").GetComponent<UISprite>();
 
-                        taskLabels[0].text = starStrings[3];
+                        taskLabels[0].text = starStrings[STAR_TYPE_SCORE];
                         taskDetails[0].text = "" + GameVar.dataLevel.scoreTarget;
                         taskSprites[0].enabled = scoreTotalPlayer0 >= GameVar.dataLevel.scoreTarget;
                         taskSprites[1].enabled = false;
@@ -2443,7 +2443,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
                         if (mData.target9Count > 0)
                         {
-                            taskLabels[currentUIIndex].text = starStrings[0];
+                            taskLabels[currentUIIndex].text = starStrings[STAR_TYPE_9_RING];
                             taskDetails[currentUIIndex].text = "" + GameVar.dataLevel.target9Count;
 
                             if (this.count9Ring >= mData.target9Count)
@@ -2452,7 +2452,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         }
                         if (mData.target10Count > 0)
                         {
-                            taskLabels[currentUIIndex].text = starStrings[1];
+                            taskLabels[currentUIIndex].text = starStrings[STAR_TYPE_10_RING];
                             taskDetails[currentUIIndex].text = "" + GameVar.dataLevel.target10Count;
 
                             if (this.count10Ring >= mData.target10Count)
@@ -2461,14 +2461,14 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         }
                         if (currentUIIndex < 3 && mData.missCount > 0)
                         {
-                            taskLabels[currentUIIndex].text = starStrings[4];
+                            taskLabels[currentUIIndex].text = starStrings[STAR_TYPE_MISS];
                             taskDetails[currentUIIndex].text = "" + GameVar.dataLevel.missCount;
                             currentUIIndex++;
                         }
 
                         if (currentUIIndex < 3 && mData.bullEyeCount > 0)
                         {
-                            taskLabels[currentUIIndex].text = starStrings[2];
+                            taskLabels[currentUIIndex].text = starStrings[STAR_TYPE_HIT_BULLEYE];
                             taskDetails[currentUIIndex].text = "" + GameVar.dataLevel.bullEyeCount;
 
                             if (this.countHitBullEye >= mData.bullEyeCount)
@@ -2548,7 +2548,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         {
                             rewardCoin += (int)(rewardCoin * 0.1f * scoreDiff);
                         }
-                        Platform.FlurryLogEvent(2010 + GameVar.DifficultyGet());
+                        Platform.FlurryLogEvent(Var.EVENT_CHALLENGE_COMPLETE + GameVar.DifficultyGet());
                     }
                     else
                     {
@@ -2615,9 +2615,9 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     UITexture result = this.panelVSOnlineGameOver.Find("result").GetComponent<UITexture>();
                     result.mainTexture = this.resultTexture[GameVar.gameResult - 1];
                     result.MakePixelPerfect();
-                    this.panelVSOnlineGameOver.Find("level").GetComponent<UILabel>().text = "Lv." + ItemManager.Instance().GetLevel(0);
-                    this.panelVSOnlineGameOver.Find("name").GetComponent<UILabel>().text = ItemManager.Instance().GetName(0);
-                    this.panelVSOnlineGameOver.Find("head").GetComponent<UISprite>().spriteName = "head" + ItemManager.Instance().GetIconIndex(0);
+                    this.panelVSOnlineGameOver.Find("level").GetComponent<UILabel>().text = "Lv." + ItemManager.Instance().GetLevel(Var.ID_SELF);
+                    this.panelVSOnlineGameOver.Find("name").GetComponent<UILabel>().text = ItemManager.Instance().GetName(Var.ID_SELF);
+                    this.panelVSOnlineGameOver.Find("head").GetComponent<UISprite>().spriteName = "head" + ItemManager.Instance().GetIconIndex(Var.ID_SELF);
                     GameObject okTitle = this.panelVSOnlineGameOver.Find("win").gameObject;
                     GameObject failTitle = this.panelVSOnlineGameOver.Find("lose").gameObject;
                     GameObject drawTitle = this.panelVSOnlineGameOver.Find("draw").gameObject;
@@ -2625,7 +2625,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     failTitle.SetActiveRecursively(false);
                     drawTitle.SetActiveRecursively(false);
 
-                    if (GameVar.gameResult == 1)
+                    if (GameVar.gameResult == Var.PVP_RESULT_WIN)
                     {
                         okTitle.SetActiveRecursively(true);
                         RiseSdk.Instance.ShowAd("custom");
@@ -2635,7 +2635,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                             this.soundManager.PlaySound(SoundIds.SOUND_WIN);
                         }
                     }
-                    else if (GameVar.gameResult == 2)
+                    else if (GameVar.gameResult == Var.PVP_RESULT_LOSE)
                     {
                         failTitle.SetActiveRecursively(true);
                         if (this.soundManager != null)
@@ -2707,7 +2707,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         this.ShowPanel(Panels.PANEL_DIALOG_PROFILE, false);
                     }
                     this.panelVSOnlineRematch.gameObject.SetActiveRecursively(true);
-                    this.panelVSOnlineRematch.Find("panel/bar/TextScore").GetComponent<UILabel>().text = ItemManager.Instance().GetName(1) + " asks for a rematch. Will you accept it?";
+                    this.panelVSOnlineRematch.Find("panel/bar/TextScore").GetComponent<UILabel>().text = ItemManager.Instance().GetName(Var.ID_OPPO) + " asks for a rematch. Will you accept it?";
                     break;
 
                 case Panels.PANEL_DIALOG_PROFILE:
@@ -2797,7 +2797,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
     public void ShowSeagullOrNot(int scene_index)
     {
-        if (scene_index >= 0 && scene_index < 5)
+        if (scene_index >= 0 && scene_index < Var.MAX_SCENE_COUNT)
         {
             if (Var.is_seagul_show[scene_index])
             {
@@ -2822,17 +2822,17 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         this.targetSetPositionTarget.InitPositions();
         this.arrowState = GameState.Idle;
         this.arrowChangeToState = GameState.Idle;
-        this.timeCountingDown = 25;//这里设置倒计时的时间
+        this.timeCountingDown = Var.TIME_VS_ONLINE;//这里设置倒计时的时间
         this.playerAiming.Init();
         this.HideTips();
         if (this.playerCurrent == 0)
         {
-            this.ChangeBow(ItemManager.Instance().GetBowIndex(0));
+            this.ChangeBow(ItemManager.Instance().GetBowIndex(Var.ID_SELF));
             this.playerAiming.ChangeArrowIndex(GameVar.GetArrowIndex());
         }
         else
         {
-            this.ChangeBow(ItemManager.Instance().GetBowIndex(1));
+            this.ChangeBow(ItemManager.Instance().GetBowIndex(Var.ID_OPPO));
         }
 
         this.ResetAirSpeed();
@@ -3081,16 +3081,16 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         Transform failText = this.panelVSOnlineGameOver.Find("lose");
         Transform oppo = this.panelVSOnlineGameOver.Find("oppo");
         oppo.gameObject.SetActiveRecursively(true);
-        oppo.Find("level").GetComponent<UILabel>().text = "Lv." + ItemManager.Instance().GetLevel(1);
-        oppo.Find("name").GetComponent<UILabel>().text = ItemManager.Instance().GetName(1);
-        oppo.Find("player/head").GetComponent<UISprite>().spriteName = "head" + ItemManager.Instance().GetIconIndex(1);
+        oppo.Find("level").GetComponent<UILabel>().text = "Lv." + ItemManager.Instance().GetLevel(Var.ID_OPPO);
+        oppo.Find("name").GetComponent<UILabel>().text = ItemManager.Instance().GetName(Var.ID_OPPO);
+        oppo.Find("player/head").GetComponent<UISprite>().spriteName = "head" + ItemManager.Instance().GetIconIndex(Var.ID_OPPO);
         GameObject rewardBg = this.panelVSOnlineGameOver.Find("rewardBg").gameObject;
         CoinEffect coinEffect = rewardBg.GetComponent<CoinEffect>();
-        if (GameVar.gameResult == 1)
+        if (GameVar.gameResult == Var.PVP_RESULT_WIN)
         {
             coinEffect.Init(true, GameVar.RewardCoin, 2.5f, false, failText, null, true, false);
         }
-        else if (GameVar.gameResult == 2)
+        else if (GameVar.gameResult == Var.PVP_RESULT_LOSE)
         {
             coinEffect.Init(true, GameVar.RewardCoin, 2.5f, false, null, oppo, false, true);
         }

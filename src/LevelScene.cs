@@ -82,10 +82,10 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 
 
         // The header shows player 0's icon, level, level progress and name, read once here.
-        peopleHead.spriteName = "head" + ItemManager.Instance().GetIconIndex(0);
-        peopleLevel.text = "Lv." + ItemManager.Instance().GetLevel(0);
-        peopleLevelProgress.fillAmount = ItemManager.Instance().GetLevelProgress(0);
-        peopleName.text = ItemManager.Instance().GetName(0);
+        peopleHead.spriteName = "head" + ItemManager.Instance().GetIconIndex(Var.ID_SELF);
+        peopleLevel.text = "Lv." + ItemManager.Instance().GetLevel(Var.ID_SELF);
+        peopleLevelProgress.fillAmount = ItemManager.Instance().GetLevelProgress(Var.ID_SELF);
+        peopleName.text = ItemManager.Instance().GetName(Var.ID_SELF);
 
         RiseSdk.Instance.CloseBanner();
     }
@@ -638,11 +638,11 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 					if (task.id_big == 13) {
 						count = GameVar.GetMaxLoginDays();
 					} else if (task.id_big == 12) {
-						count = im.GetLevel(0);
+						count = im.GetLevel(Var.ID_SELF);
 					} else if (task.id_big == 10) {
-						count = im.GetPlayer(0).wins;
+						count = im.GetPlayer(Var.ID_SELF).wins;
 					} else if (task.id_big == 11) {
-						count = im.GetPlayer(0).max_win_streak;
+						count = im.GetPlayer(Var.ID_SELF).max_win_streak;
 					} else if (task.id_big <= 5 && task.id_big >= 1) {
 						count = GameVar.GetScenePlayCount(task.id_big - 1);
 					} else if (task.id_big <= 9 && task.id_big >= 6) {

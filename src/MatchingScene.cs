@@ -72,10 +72,10 @@ public class MatchingScene : MonoBehaviour
 
     void OnEnable()
     {
-		playerHeadA.spriteName = "head" + ItemManager.Instance().GetIconIndex(0);
+		playerHeadA.spriteName = "head" + ItemManager.Instance().GetIconIndex(Var.ID_SELF);
 		playerHeadA.MakePixelPerfect();
-		playerLevelA.text = "Lv."+ItemManager.Instance().GetLevel(0);
-		playerNameA.text = ""+ItemManager.Instance().GetName(0);
+		playerLevelA.text = "Lv."+ItemManager.Instance().GetLevel(Var.ID_SELF);
+		playerNameA.text = ""+ItemManager.Instance().GetName(Var.ID_SELF);
 		playerCoinA.text = "*"+GameVar.EntryFee;
 
 		coinEffect.Init(false, GameVar.RewardCoin, 2.5f, true,playerMine.transform,playerOppo.transform,true,true);
@@ -103,8 +103,8 @@ public class MatchingScene : MonoBehaviour
 		UISprite sprite = playerOppo.transform.Find("playerHead/head").GetComponent<UISprite>();
 		sprite.spriteName = "head" + oppo_icon_index;
 		sprite.MakePixelPerfect();
-		playerLevelB.text = "Lv."+ItemManager.Instance().GetLevel(1);
-		playerNameB.text = ItemManager.Instance().GetName(1);
+		playerLevelB.text = "Lv."+ItemManager.Instance().GetLevel(Var.ID_OPPO);
+		playerNameB.text = ItemManager.Instance().GetName(Var.ID_OPPO);
 		playerCoinB.text = "*"+GameVar.EntryFee;
 		
 		TweenAlpha b = playerOppo.GetComponent<TweenAlpha>(); 
@@ -119,7 +119,7 @@ public class MatchingScene : MonoBehaviour
 
 	public void ShowResult()
 	{
-		oppo_icon_index = ItemManager.Instance().GetIconIndex(1);
+		oppo_icon_index = ItemManager.Instance().GetIconIndex(Var.ID_OPPO);
 		oppoWheel.SetResult(oppo_icon_index);
 	}
 

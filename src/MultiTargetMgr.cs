@@ -66,7 +66,7 @@ public class MultiTargetMgr : MonoBehaviour
             // The distance depends on player level: below 5 gives z 10, 5 to 14 gives 20, and 15
             // or more gives 30.
             int _dis = 10;
-            int _level = ItemManager.Instance().GetPlayer(0).level;
+            int _level = ItemManager.Instance().GetPlayer(Var.ID_SELF).level;
             if (_level >= 15)
             {
                 _dis = 30;
