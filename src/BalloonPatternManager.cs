@@ -22,9 +22,9 @@ public class BalloonPatternManager : MonoBehaviour
 
     private void Awake()
     {
-        this.patterX = new float[3][];
-        this.patterY = new float[3][];
-        for (int i = 0; i < 3; i++)
+        this.patterX = new float[PATTERNCOUNT][];
+        this.patterY = new float[PATTERNCOUNT][];
+        for (int i = 0; i < PATTERNCOUNT; i++)
         {
             switch (i)
             {
@@ -97,9 +97,9 @@ public class BalloonPatternManager : MonoBehaviour
         }
 
         //随机取3种排列中的一个
-        int maxRange = UnityEngine.Random.Range(0, 3);
+        int patternIndex = UnityEngine.Random.Range(0, PATTERNCOUNT);
         ShuffleIds();
-        for (int i = 0; i < this.patterX[maxRange].Length; i++)
+        for (int i = 0; i < this.patterX[patternIndex].Length; i++)
         {
             //使用哪个气球 id
             int index = this.ids[i];
@@ -110,12 +110,12 @@ public class BalloonPatternManager : MonoBehaviour
             balloonInstance.transform.localEulerAngles = Vector3.zero;
             balloonInstance.transform.localScale = Vector3.one*0.7f;
             //通过i找到气球的X和Y值
-            balloonInstance.GetComponent<BalloonEffect>().SetInitPosition(this.patterX[maxRange][i], this.patterY[maxRange][i], 0f);
+            balloonInstance.GetComponent<BalloonEffect>().SetInitPosition(this.patterX[patternIndex][i], this.patterY[patternIndex][i], 0f);
             balloonInstance.GetComponentInChildren<DestroyByContract>().Init(this.playerAiming, this.soundManager);
         }
 
         //返回气球的个数
-        return this.patterX[maxRange].Length;
+        return this.patterX[patternIndex].Length;
     }
 
     private void ShuffleIds()

@@ -94,11 +94,11 @@ public class DialogAchievements : MonoBehaviour, OnButtonClickListener
         }
         else if (task.id_big >= Var.ACHIEVEMENT_TYPE_SCENE_0 && task.id_big <= Var.ACHIEVEMENT_TYPE_SCENE_4)
         {
-            return GameVar.GetScenePlayCount(task.id_big - 1);
+            return GameVar.GetScenePlayCount(task.id_big - Var.ACHIEVEMENT_TYPE_SCENE_0);
         }
         else if (task.id_big >= Var.ACHIEVEMENT_TYPE_RING8 && task.id_big <= Var.ACHIEVEMENT_TYPE_RING11)
         {
-            return GameVar.GetRingCount(task.id_big - 6 + 8);
+            return GameVar.GetRingCount(task.id_big - Var.ACHIEVEMENT_TYPE_RING8 + 8);
         }
         return -1;
     }
@@ -123,11 +123,11 @@ public class DialogAchievements : MonoBehaviour, OnButtonClickListener
         }
         else if (task.id_big >= Var.ACHIEVEMENT_TYPE_SCENE_0 && task.id_big <= Var.ACHIEVEMENT_TYPE_SCENE_4)
         {
-            return "Play " + Var.sceneNames[task.id_big - 1] + " " + task.count + " times";
+            return "Play " + Var.sceneNames[task.id_big - Var.ACHIEVEMENT_TYPE_SCENE_0] + " " + task.count + " times";
         }
         else if (task.id_big >= Var.ACHIEVEMENT_TYPE_RING8 && task.id_big <= Var.ACHIEVEMENT_TYPE_RING11)
         {
-            return "Hit ring " + (task.id_big - 6 + 8) + " " + task.count + " times";
+            return "Hit ring " + (task.id_big - Var.ACHIEVEMENT_TYPE_RING8 + 8) + " " + task.count + " times";
         }
         return "";
     }

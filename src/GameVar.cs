@@ -11,8 +11,8 @@ public class GameVar
     public static bool bulleye_enabled = true;
     private static string bonusTime;
     public static int contestType = -1;
-    private static int defaultBow = 0x00;
-    private static int defaultCharacter = 0x00;
+    private static int defaultBow = 0;
+    private static int defaultCharacter = 0;
     public static DataLevel dataLevel;
     public static int EntryFee = 0;
     public static GameMode gameMode = GameMode.Single;
@@ -38,7 +38,7 @@ public class GameVar
     private static long onSaleTime;
     private static int onSaleType = 0;
     public static Vector3 pvpAimPos;
-    public static int pvpArrowIndex = 0x00;
+    public static int pvpArrowIndex = 0;
     public static bool pvpNextIsMyTurn = false;
     public static CCGameData pvpNextRoundData = null;
     public static int pvpNextRoundIndex = -1;
@@ -58,7 +58,7 @@ public class GameVar
     private static bool[] statusVS = new bool[5];
     public static Vector3 oppAimPos;
     private static int userCoins = 0;
-    private static int VS_DIFFICULTY_MAX_LEVEL = 0x04;
+    private static int VS_DIFFICULTY_MAX_LEVEL = 4;
     private static int VS_DIFFICULTY_MIN_LEVEL = 0;
     private static int VSDifficultyLevel = 0;
     private static int vsonline_index = 0;
@@ -279,7 +279,7 @@ public class GameVar
     public static int GetLevelSmallStartCountTotal(int levelBig)
     {
         int sum = 0;
-        for (int i = 0; i < 30; i++)
+        for (int i = 0; i < Var.MAX_LEVEL_SMALL_COUNT; i++)
         {
             sum += GetLevelSmallStarCount(levelBig, i);
         }
@@ -421,7 +421,7 @@ public class GameVar
         {
             init();
         }
-        if ((scene_index >= 0) && (scene_index < 5))
+        if ((scene_index >= 0) && (scene_index < Var.MAX_SCENE_COUNT))
         {
             return sceneCount[scene_index];
         }
@@ -1008,14 +1008,14 @@ public class GameVar
 
         airSpeed = vsOnlineData.WindSpeed;
 
-        CCScoreArray a1 = new CCScoreArray();
-        CCScoreArray a2 = new CCScoreArray();
+        CCScoreArray selfScores = new CCScoreArray();
+        CCScoreArray oppoScores = new CCScoreArray();
 
-        a1.InitScoreArray();
-        a2.InitScoreArray();
+        selfScores.InitScoreArray();
+        oppoScores.InitScoreArray();
 
-        SetScoreArray(0, a1);
-        SetScoreArray(1, a2);
+        SetScoreArray(0, selfScores);
+        SetScoreArray(1, oppoScores);
 
         ItemManager.Instance().LoadSelfAchiv();
 
@@ -1211,7 +1211,7 @@ public class GameVar
 
     public static void SetScenePlayCount(int scene_index)
     {
-        if ((scene_index >= 0) && (scene_index < 5))
+        if ((scene_index >= 0) && (scene_index < Var.MAX_SCENE_COUNT))
         {
             sceneCount[scene_index]++;
             PlayerPrefs.SetInt("SceneCount" + scene_index, sceneCount[scene_index]);
@@ -1234,11 +1234,11 @@ public class GameVar
         {
             if (GetTotalScore(0) >= GetTotalScore(1))
             {
-                return 1;
+                return Var.PVP_RESULT_WIN;
             }
             else
             {
-                return 2;
+                return Var.PVP_RESULT_LOSE;
             }
         }
        
@@ -1250,7 +1250,7 @@ public class GameVar
     {
         int _score = 0;
 
-        for(int i = 0; i < 5; i++)
+        for(int i = 0; i < Var.SCORE_COUNT; i++)
         {
             _score += scoreArray[idx , i];
         }

@@ -63,7 +63,7 @@ public class LevelBigManager : MonoBehaviour, OnItemClickerListener
         }
         else
         {
-            stars.text = data.starCount + "/" + (30 * 3);
+            stars.text = data.starCount + "/" + (Var.MAX_LEVEL_SMALL_COUNT * 3);
         }
     }
 

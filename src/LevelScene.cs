@@ -68,7 +68,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
         // Ids sent to OnButtonClick: -100 back, -200 close, 1 for both the coin and go-shop
         // buttons, 2 shop, 4 and 5 the warning dialog's OK and close, 49 btDailyBouns, 50
         // achievements, 51 rewarded ad.
-        GameHelper.InitButtonClickListener(buttonBack, -100, this);
+        GameHelper.InitButtonClickListener(buttonBack, Var.BUTTON_ID_BACK, this);
         GameHelper.InitButtonClickListener(buttonClose, -200, this);
         GameHelper.InitButtonClickListener(buttonCoin, 1, this);
         GameHelper.InitButtonClickListener(buttonGoShop, 1, this);
@@ -90,9 +90,9 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
         RiseSdk.Instance.CloseBanner();
     }
 
-    public void SetIsGunShow(bool pras)
+    public void SetIsGunShow(bool show)
     {
-        isGunShow = pras;
+        isGunShow = show;
     }
     public bool GetIsGunShow()
     {
@@ -144,9 +144,9 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 		if (panelPurchase.gameObject.active) {
 			ShowPurchasePanel(false);
 		} else if (dialogWarning.active) {
-			// Dismissing the 104 warning records that it was seen and asks levelBigManager to
-			// scroll to the end.
-			if (warnType == 104) {
+			// Dismissing the Christmas-level warning records that it was seen and asks
+			// levelBigManager to scroll to the end.
+			if (warnType == Var.WARN_CHRISTMAS_LEVEL) {
 				GameVar.SetIsNoticeChritstmasShow();
 				levelBigManager.scroll_to_end=true;
 			}
@@ -155,7 +155,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 			GameVar.levelBig = -1;
 			PopPanel();
 		} else if (panelVSOnlineSelect.gameObject.active) {
-			panelVSOnlineSelect.OnButtonClick(-100);
+			panelVSOnlineSelect.OnButtonClick(Var.BUTTON_ID_BACK);
 		} else if (panelShop.active) {
 			ShopScene s = panelShopUI.GetComponent<ShopScene>();	
 			if (s != null) {
@@ -210,7 +210,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 		// OK on the warning dialog; what it does depends on the warnType set when the dialog was
 		// pushed.
 		case 4:
-			if (warnType == 104)
+			if (warnType == Var.WARN_CHRISTMAS_LEVEL)
 			{
 				GameVar.SetIsNoticeChritstmasShow();
 				dialogWarning.SetActiveRecursively(false);
@@ -218,7 +218,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 				levelBigManager.scroll_to_end=true;
 				PopPanel();
 			}
-			else if (warnType == 3) {
+			else if (warnType == Var.WARN_DISTANCE_PROBLEM) {
 				PopPanel();
 				GameHelper.DismissDialog(dialogWarning);
 				OnButtonClick(2);
@@ -242,7 +242,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 			}
             break;
 		case 5:
-			if (warnType == 104)
+			if (warnType == Var.WARN_CHRISTMAS_LEVEL)
 			{
 				GameVar.SetIsNoticeChritstmasShow();
 				levelBigManager.scroll_to_end=true;
@@ -275,7 +275,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 			RiseSdk.Instance.ShowRewardAd(51);
 			break;
 		default:
-            if (buttonId == -100)
+            if (buttonId == Var.BUTTON_ID_BACK)
             {	// back to the former panel.
                 OnButtonBackClick();
             }
@@ -388,10 +388,9 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 		GameVar.preLevelBig = GameVar.levelBig;
 		
 		// The event id packs both indices: levelBig 2 and levelSmall 65 give 100+60+65 = 225.
-		Platform.FlurryLogEvent(100+GameVar.levelBig*30+GameVar.levelSmall);
+		Platform.FlurryLogEvent(Var.EVENT_LEVEL_CLICK+GameVar.levelBig*30+GameVar.levelSmall);
 		
-		DataLevel dataLevel;
-		dataLevel = LevelLoader.getNewLevel(GameVar.levelSmall);
+		DataLevel dataLevel = LevelLoader.getNewLevel(GameVar.levelSmall);
 		// mapType picks the mode: 1 Reward, 2 Gift, anything else Single.
 		if (dataLevel.mapType == 1) {
 				GameVar.gameMode = GameMode.Reward;
@@ -418,16 +417,16 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 
     public void WarnChristmasLevel()
     {
-        // The guard stops a second push while the dialog is already up; 104 selects the message
-        // and the handling on close.
+        // The guard stops a second push while the dialog is already up; the warning type selects
+        // the message and the handling on close.
         if(!dialogWarning.active)
         {
-            warnType = 104;
+            warnType = Var.WARN_CHRISTMAS_LEVEL;
             PushPanel(5, false);
         }
     }
 	public void WarnDistance() {
-		warnType = 3;	// need change squre
+		warnType = Var.WARN_DISTANCE_PROBLEM;	// need change squre
 		PushPanel(5, false);
 	}
 	public void SelectVsOnlineStage(int stageId) {
@@ -479,9 +478,9 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 			dialogWarning.SetActiveRecursively(true);
 			if (warnType == 4) {
 				dialogWarningContent.text = "Do you want to speed " + Var.unlockCoins[GameVar.levelBig] + " Gold to unlock this scene right now?";
-			} else if (warnType == 3) {
+			} else if (warnType == Var.WARN_DISTANCE_PROBLEM) {
 				dialogWarningContent.text = "Your snipe's range is too low for this stage, do you want to purchase a better one?";
-			}else if(warnType == 104)
+			}else if(warnType == Var.WARN_CHRISTMAS_LEVEL)
             {
                 dialogWarningContent.text = "We have added the [ff0000]Christmas Eve[-] Level, Would you want to have a try?";
             }
@@ -635,18 +634,18 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 					// 11 best win streak, 1 to 5 the play count of scene id_big-1, 6 to 9 the ring
 					// count at id_big+2 (6 maps to 8). Any other id keeps -1.
 					int count = -1;
-					if (task.id_big == 13) {
+					if (task.id_big == Var.ACHIEVEMENT_TYPE_LOGIN_DAYS) {
 						count = GameVar.GetMaxLoginDays();
-					} else if (task.id_big == 12) {
+					} else if (task.id_big == Var.ACHIEVEMENT_TYPE_LEVEL) {
 						count = im.GetLevel(Var.ID_SELF);
-					} else if (task.id_big == 10) {
+					} else if (task.id_big == Var.ACHIEVEMENT_TYPE_WINS) {
 						count = im.GetPlayer(Var.ID_SELF).wins;
-					} else if (task.id_big == 11) {
+					} else if (task.id_big == Var.ACHIEVEMENT_TYPE_WINS_STREAK) {
 						count = im.GetPlayer(Var.ID_SELF).max_win_streak;
-					} else if (task.id_big <= 5 && task.id_big >= 1) {
-						count = GameVar.GetScenePlayCount(task.id_big - 1);
-					} else if (task.id_big <= 9 && task.id_big >= 6) {
-						count = GameVar.GetRingCount(task.id_big - 6 + 8);
+					} else if (task.id_big <= Var.ACHIEVEMENT_TYPE_SCENE_4 && task.id_big >= Var.ACHIEVEMENT_TYPE_SCENE_0) {
+						count = GameVar.GetScenePlayCount(task.id_big - Var.ACHIEVEMENT_TYPE_SCENE_0);
+					} else if (task.id_big <= Var.ACHIEVEMENT_TYPE_RING11 && task.id_big >= Var.ACHIEVEMENT_TYPE_RING8) {
+						count = GameVar.GetRingCount(task.id_big - Var.ACHIEVEMENT_TYPE_RING8 + 8);
 					}
 					if (count >= task.count)
 					{

@@ -91,12 +91,12 @@ public class MatchingScene : MonoBehaviour
 
 	void ShowPlayerOppo()
 	{
-		TweenAlpha a = oppoWheel.GetComponent<TweenAlpha>(); 
-		a.from = 1;
-		a.to = 0;
-		a.duration = 0.4f;
-		a.ResetToBeginning();
-		a.PlayForward();
+		TweenAlpha wheelFade = oppoWheel.GetComponent<TweenAlpha>(); 
+		wheelFade.from = 1;
+		wheelFade.to = 0;
+		wheelFade.duration = 0.4f;
+		wheelFade.ResetToBeginning();
+		wheelFade.PlayForward();
 		
 		playerOppo.gameObject.SetActiveRecursively(true);
 		playerOppo.GetComponent<UIWidget>().alpha = 0;
@@ -107,12 +107,12 @@ public class MatchingScene : MonoBehaviour
 		playerNameB.text = ItemManager.Instance().GetName(Var.ID_OPPO);
 		playerCoinB.text = "*"+GameVar.EntryFee;
 		
-		TweenAlpha b = playerOppo.GetComponent<TweenAlpha>(); 
-		b.from = 0;
-		b.to = 1;
-		b.duration = 0.4f;
-		b.ResetToBeginning();
-		b.PlayForward();
+		TweenAlpha oppoFade = playerOppo.GetComponent<TweenAlpha>(); 
+		oppoFade.from = 0;
+		oppoFade.to = 1;
+		oppoFade.duration = 0.4f;
+		oppoFade.ResetToBeginning();
+		oppoFade.PlayForward();
 		
 		Invoke("ShowMoneyEffect", 0.4f);
 	}
@@ -132,7 +132,7 @@ public class MatchingScene : MonoBehaviour
 	{
 		if (state == STATE_ROLLING)
 		{
-			if (oppoWheel.GetState() == 4)
+			if (oppoWheel.GetState() == Wheel.STATE_STOPPED)
 			{
                 ChangeState(STATE_SHOW_OPPO);
             }
@@ -142,8 +142,8 @@ public class MatchingScene : MonoBehaviour
 				
 				if (time > 58)
 				{
-					Platform.ShowToast(104);
-					vsOnlineScene.OnButtonClick(-100);
+					Platform.ShowToast(Var.TOAST_ID_MATCH_FAILED);
+					vsOnlineScene.OnButtonClick(Var.BUTTON_ID_BACK);
 				}  
 			}
 			ShowTimeCountingDown();

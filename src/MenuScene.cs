@@ -113,7 +113,7 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 		GameHelper.InitButtonClickListener(buttonShop, BUTTON_SHOP, this);
 		GameHelper.InitButtonClickListener(dialogWarning.transform.Find("panel/BtClose"), BUTTON_DIALOG_CANCEL, this);
 		GameHelper.InitButtonClickListener(dialogWarning.transform.Find("panel/BtOK"), BUTTON_DIALOG_CANCEL, this);
-		GameHelper.InitButtonClickListener(GameExit, 48, this);
+		GameHelper.InitButtonClickListener(GameExit, ButtonIds.BUTTON_GAME_QUIT, this);
 
 		SetMusicButtonStatus(GameVar.GetMusicOn());
 		SetSoundButtonStatus(GameVar.GetSoundOn());
@@ -127,7 +127,7 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 
         int count =GameVar.GetNewLevelSmallUnlockCount();
         levelProgress.value = count / 150f;
-        levelValue.text =string.Empty + count +" / 150";
+        levelValue.text ="" + count +" / 150";
         RiseSdk.Instance.ShowBanner(4);
     }
 
@@ -174,7 +174,7 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 			case BUTTON_RATE:
 				break;
 			case BUTTON_HELP:
-				Platform.FlurryLogEvent(51);
+				Platform.FlurryLogEvent(Var.EVENT_BUTTON_HELP);
 				Platform.HideFeatureView();
 				GameVar.gameMode = GameMode.Single;
 				GameVar.levelBig = 0;
@@ -220,7 +220,7 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 			case 14:
 				panelAchievement.SetActiveRecursively(true);
 				break;
-			case 48:
+			case (int)ButtonIds.BUTTON_GAME_QUIT:
 				RiseSdk.Instance.OnExit();
 				break;
 	}
@@ -276,7 +276,7 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 	{
 		if (dialog_id == 1)
 		{
-			warnType = 101;
+			warnType = Var.WARN_CONNECTING_SERVER;
 			ShowPanel(DIALOG_WARNING, true);
 		}
 	}
@@ -336,13 +336,13 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
 				}
 				else
 				{
-					if (warnType == 101)
+					if (warnType == Var.WARN_CONNECTING_SERVER)
 					{
 						warnText.text = "connecting to the server, please wait...";
 						warnTextTips.text = "";
 
 				}
-					else if (warnType == 103)
+					else if (warnType == Var.WARN_NO_NETWORK_ACCESS)
 					{
                         warnText.text = "No network access, please check it.";
 						warnTextTips.text = "";
@@ -365,7 +365,7 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
         if (userCoins != GameVar.GetUserCoins())
         {
             userCoins = GameVar.GetUserCoins();
-            coinsTotal.text = string.Empty + userCoins;
+            coinsTotal.text = "" + userCoins;
             Debug.Log("RiseSdk.PaymentResult.Success=MenuScene==" + GameVar.GetUserCoins());
         }
         if (panelDailyBonus.activeSelf)
@@ -376,10 +376,10 @@ public class MenuScene : MonoBehaviour, OnButtonClickListener
         {
             buttonDailyBonus.isEnabled = true;
         }
-        if (!is_showing_connecting && dialogWarning.active == true && warnType != 103)
+        if (!is_showing_connecting && dialogWarning.active == true && warnType != Var.WARN_NO_NETWORK_ACCESS)
         {
             ShowPanel(DIALOG_WARNING, false);
-            OnButtonClick(DIALOG_WARNING);
+            OnButtonClick(BUTTON_VS_ONLINE);
         }
 
 		

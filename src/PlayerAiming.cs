@@ -607,7 +607,7 @@ public class PlayerAiming : MonoBehaviour
     // A player's turn whose countdown runs out ends without a shot. After each turn the score goes
     // into the table and the turn passes with the next round's wind; after the tenth the result
     // is set, and the score's CheckGameEnd shows the game over.
-    const float TURN_TIME = 25f;            // GameController's countdown of a turn
+    const float TURN_TIME = Var.TIME_VS_ONLINE;            // GameController's countdown of a turn
     const float OPPONENT_THINK = 1f;        // the computer raises its gun this long after its banner
     const float OPPONENT_AIM = 1.5f;        // and shoots this long after its scope is up
     const float ROUND_PAUSE = 2.2f;         // the next round starts this long after a turn ends

@@ -72,7 +72,7 @@ using UnityEngine;
             shopCharacterManager.SetTextNames(Var.characterNames);
 
 
-            GameHelper.InitButtonClickListener(buttonClose, -100, this);
+            GameHelper.InitButtonClickListener(buttonClose, Var.BUTTON_ID_BACK, this);
 
             for (int i = 0; i < buttonHeaders.Length; i++)
             {
@@ -109,7 +109,7 @@ using UnityEngine;
             {
                 ShowInfo(!textInfo.gameObject.active);
             }
-            else if (buttonId == -100)
+            else if (buttonId == Var.BUTTON_ID_BACK)
             {
                 LevelScene.Instance().OnButtonBackClick();
             }
@@ -177,7 +177,7 @@ using UnityEngine;
                 {
                     if (GameVar.GetUserCoins() >= Var.bowPrices[indexBow])
                     {
-						Platform.FlurryLogEvent(3010 + indexBow);
+						Platform.FlurryLogEvent(Var.EVNET_SHOP_BOW + indexBow);
                         GameVar.ShoppingBuy(0, indexBow, Var.bowPrices[indexBow]);
                         GameVar.SetShopEquip(0, indexBow);
                         ShowBow(indexBow);
@@ -192,7 +192,7 @@ using UnityEngine;
                 {
                     if (GameVar.GetUserCoins() >= Var.arrowPrices[indexArrow])
                     {
-						Platform.FlurryLogEvent(3020 + indexArrow);
+						Platform.FlurryLogEvent(Var.EVNET_SHOP_ARROW + indexArrow);
                         GameVar.ShoppingBuy(1, indexArrow, Var.arrowPrices[indexArrow]);
                         GameVar.ShoppingBuy(1, indexArrow, 0);
                         ShowArrow(indexArrow);
@@ -207,7 +207,7 @@ using UnityEngine;
                 {
                     if (GameVar.GetUserCoins() >= Var.miaoZhunJingPrices[indexParts])
                     {
-						Platform.FlurryLogEvent(3040 + indexParts);
+						Platform.FlurryLogEvent(Var.EVENT_SHOP_PARTS + indexParts);
                         GameVar.ShoppingBuy(2, indexParts, Var.miaoZhunJingPrices[indexParts]);
                         GameVar.ShoppingBuy(2, indexParts, 0);
                         ShowParts(indexParts);
@@ -222,7 +222,7 @@ using UnityEngine;
                 {
                     if (GameVar.GetUserCoins() >= Var.characterPrices[indexCharacter])
                     {
-						Platform.FlurryLogEvent(3030 + indexCharacter);
+						Platform.FlurryLogEvent(Var.EVENT_SHOP_CHARACTER + indexCharacter);
                         GameVar.ShoppingBuy(3, indexCharacter, Var.characterPrices[indexCharacter]);
                         GameVar.SetShopEquip(3, indexCharacter);
                         ShowCharacter(indexCharacter);
@@ -321,16 +321,14 @@ using UnityEngine;
                         soundManager.PlaySound(SoundIds.SOUND_BUTTON);
                     shopStatus = buttonId;
 
-                    UISprite us = buttonHeaders[buttonId].GetComponent<UISprite>();
-                    us.spriteName = "anniu3";
+                    buttonHeaders[buttonId].GetComponent<UISprite>().spriteName = "anniu3";
                     buttonHeaders[buttonId].GetComponent<UIButton>().normalSprite = "anniu3";
 
                     for (int i = 0; i < buttonHeaders.Length; i++)
                     {
                         if (i != buttonId)
                         {
-                            UISprite uss = buttonHeaders[i].GetComponent<UISprite>();
-                            uss.spriteName = "anniu4";
+                            buttonHeaders[i].GetComponent<UISprite>().spriteName = "anniu4";
                             buttonHeaders[i].GetComponent<UIButton>().normalSprite = "anniu4";
                         }
                     }
@@ -511,9 +509,9 @@ using UnityEngine;
             if (restPanel != null)
             {
                 restPanel.GetComponent<LoopAnimation>().SetAnimationNames("zhanshiposs", "zhanshihuxi");
-                PlayerPartHider sd = restPanel.GetComponent<PlayerPartHider>();
-                if (sd != null)
-                    sd.HideParts();
+                PlayerPartHider partHider = restPanel.GetComponent<PlayerPartHider>();
+                if (partHider != null)
+                    partHider.HideParts();
             }
             shopCharacterManager.SetIndex(indexCharacter);
 

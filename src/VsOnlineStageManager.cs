@@ -40,7 +40,7 @@ public class VsOnlineStageManager : MonoBehaviour, OnButtonClickListener
 
     public void OnButtonClick(int buttonId)
     {
-        if (buttonId == -100)
+        if (buttonId == Var.BUTTON_ID_BACK)
         {
             if (matching.gameObject.activeSelf)
             {

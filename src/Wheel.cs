@@ -10,7 +10,7 @@ public class Wheel : MonoBehaviour
     const int STATE_IDLE = 0;
     const int STATE_ROLLING = 1;
     const int STATE_SLOWING = 2;
-    const int STATE_STOPPED = 4;
+    public const int STATE_STOPPED = 4;
 
     const float STEP_TIME = 0.1f;       // seconds per icon at speed 1
     const float SLOW_DOWN = 1.3f;       // each icon while slowing lasts this much longer
