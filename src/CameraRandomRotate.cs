@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class CameraRandomRotate : MonoBehaviour
 {
-	public Vector3 initPosition = default(Vector3);
+	public Vector3 initPosition;
 
-	public Vector3 initAngles = default(Vector3);
+	public Vector3 initAngles;
 
 	public float speedX = 0f;
 

@@ -7,9 +7,9 @@ public class ChristmasMan : MonoBehaviour
 
 	private float timeDelta;
 
-	public Vector3 startPos = default(Vector3);
+	public Vector3 startPos;
 
-	public Vector3 endPos = default(Vector3);
+	public Vector3 endPos;
 
 	public float timeDelay = 1f;
 

@@ -61,39 +61,39 @@ public class CoinEffect : MonoBehaviour
 
 	private void ShowCoinX(bool upper)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.coinPrefab) as GameObject;
-		gameObject.transform.parent = this.transform;
-		gameObject.transform.rotation = Quaternion.identity;
-		gameObject.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
-		TweenPosition component = gameObject.GetComponent<TweenPosition>();
-		component.enabled = true;
+		GameObject coin = UnityEngine.Object.Instantiate(this.coinPrefab) as GameObject;
+		coin.transform.parent = this.transform;
+		coin.transform.rotation = Quaternion.identity;
+		coin.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
+		TweenPosition move = coin.GetComponent<TweenPosition>();
+		move.enabled = true;
 		if (this.isAdding)
 		{
-			component.from = ((!upper) ? this.transformLower.localPosition : this.transformUpper.localPosition);
-			component.to = this.transform.localPosition - new Vector3(50f, 0f, 0f);
+			move.from = (upper ? this.transformUpper.localPosition : this.transformLower.localPosition);
+			move.to = this.transform.localPosition - new Vector3(50f, 0f, 0f);
 		}
 		else
 		{
-			component.to = ((!upper) ? this.transformLower.localPosition : this.transformUpper.localPosition);
-			component.from = this.transform.localPosition - new Vector3(50f, 0f, 0f);
+			move.to = (upper ? this.transformUpper.localPosition : this.transformLower.localPosition);
+			move.from = this.transform.localPosition - new Vector3(50f, 0f, 0f);
 		}
-		component.duration = 0.5f;
-		component.ResetToBeginning();
-		component.PlayForward();
-		TweenAlpha component2 = gameObject.GetComponent<TweenAlpha>();
-		component2.enabled = true;
-		component2.duration = 0.1f;
-		component2.delay = 0.4f;
-		component2.ResetToBeginning();
-		component2.PlayForward();
-		component2.AddOnFinished(new EventDelegate.Callback(this.DisposeCoinX));
+		move.duration = 0.5f;
+		move.ResetToBeginning();
+		move.PlayForward();
+		TweenAlpha fade = coin.GetComponent<TweenAlpha>();
+		fade.enabled = true;
+		fade.duration = 0.1f;
+		fade.delay = 0.4f;
+		fade.ResetToBeginning();
+		fade.PlayForward();
+		fade.AddOnFinished(this.DisposeCoinX);
 	}
 
 	private void Update()
 	{
 		this.totalTime += Time.deltaTime;
 		float value = this.totalTime / (this.timeCoinLast - 0.5f);
-		this.moneyCount = (int)((float)this.moneyCountTotal * Mathf.Clamp01(value));
+		this.moneyCount = (int)(this.moneyCountTotal * Mathf.Clamp01(value));
 		if (!this.isAdding)
 		{
 			this.moneyCount = this.moneyCountTotal - this.moneyCount;

@@ -15,12 +15,12 @@ public class EquipManager : MonoBehaviour {
 	private float[] progressSpriteAmount2;
 	private float[] progressSpriteAmount3;
 	
-	private string[] spriteNames;
+	private string[] textNames;
 	
-	private int difficultyLevel = -1;
+	private int selectedIndex = -1;
 	
 	private void ChangeText() {
-		text.text = spriteNames[difficultyLevel];
+		text.text = textNames[selectedIndex];
 		
 		actionText.from = 0;
 		actionText.to = 1;
@@ -31,9 +31,9 @@ public class EquipManager : MonoBehaviour {
 	}
 	
 	private void SetEquipData(int level) {
-		bool b = level != 0;
+		bool visible = level != 0;
 		for ( int i = 0; i < 2; i++ ) {
-			label_quipData[i].transform.parent.gameObject.SetActive( b );
+			label_quipData[i].transform.parent.gameObject.SetActive( visible );
 		}
 		if ( equipType == 0 ) {
 			label_quipData[0].text = "+ " + (int)(Var.bowDistanceProgress[level]*100) + "%";
@@ -58,7 +58,7 @@ public class EquipManager : MonoBehaviour {
 	}
 	
 	public void SetIndex(int level) {
-		difficultyLevel = level;
+		selectedIndex = level;
 		
 		SetEquipData( level );
 
@@ -97,14 +97,14 @@ public class EquipManager : MonoBehaviour {
 		Invoke("ChangeText", actionText.delay + actionText.duration);
 	}
 	
-	public void SetProgressSpriteAmount( float[] aa , float[] bb , float[] cc ){
-		progressSpriteAmount1 = aa;
-		progressSpriteAmount2 = bb;
-		progressSpriteAmount3 = cc;
+	public void SetProgressSpriteAmount( float[] amount1 , float[] amount2 , float[] amount3 ){
+		progressSpriteAmount1 = amount1;
+		progressSpriteAmount2 = amount2;
+		progressSpriteAmount3 = amount3;
 	}
 	
 	public void SetTextNames(string[] names) {
-		spriteNames = names;
+		textNames = names;
 	}
 	
 }

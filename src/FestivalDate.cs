@@ -13,11 +13,11 @@ public class FestivalDate : System.IComparable {
 		else is_festival = false;
 	}
 	
-	public int CompareTo( object yy ) {
-		FestivalDate yy2 = yy as FestivalDate;
-		if ( is_festival == yy2.is_festival && index == yy2.index ) return 0;
-		if ( is_festival && !yy2.is_festival ) return -1;
-		if ( !is_festival && yy2.is_festival || index >= yy2.index ) return 1;
+	public int CompareTo( object obj ) {
+		FestivalDate other = obj as FestivalDate;
+		if ( is_festival == other.is_festival && index == other.index ) return 0;
+		if ( is_festival && !other.is_festival ) return -1;
+		if ( !is_festival && other.is_festival || index >= other.index ) return 1;
 		return -1;
 	}
 }

@@ -182,12 +182,12 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         if ((GameVar.gameMode == GameMode.SinglePlayer) || (this.playerCurrent == 0))
         {
             this.arrowCountPlayer0 += count;
-            this.textArrowCount.text = string.Empty + this.arrowCountPlayer0;
+            this.textArrowCount.text = "" + this.arrowCountPlayer0;
         }
         else
         {
             this.arrowCountPlayer1 += count;
-            this.textArrowCount.text = string.Empty + this.arrowCountPlayer1;
+            this.textArrowCount.text = "" + this.arrowCountPlayer1;
         }
         if (count >= 0)
         {
@@ -2817,7 +2817,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
     public void StartVsOnlineRound()
     {
-        this.playerCurrent = ((!GameVar.isMyTurn) ? 1 : 0);
+        this.playerCurrent = (GameVar.isMyTurn ? 0 : 1);
         touchable = GameVar.isMyTurn;
         this.targetSetPositionTarget.InitPositions();
         this.arrowState = GameState.Idle;
@@ -3073,7 +3073,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         UIButton rematchButtonReal = rematchButton.GetComponent<UIButton>();
         rematchButtonReal.enabled = true;
         rematchButtonReal.isEnabled = !ItemManager.is_oppo_left;
-        rematchButtonReal.state = ((!ItemManager.is_oppo_left) ? UIButtonColor.State.Normal : UIButtonColor.State.Disabled);
+        rematchButtonReal.state = (ItemManager.is_oppo_left ? UIButtonColor.State.Disabled : UIButtonColor.State.Normal);
         TweenScale ts = rematchButton.GetComponent<TweenScale>();
         ts.ResetToBeginning();
         ts.PlayForward();

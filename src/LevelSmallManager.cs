@@ -51,10 +51,10 @@ public class LevelSmallManager : MonoBehaviour, OnItemClickerListener {
 		ic.id					= index;
 		
 		UISprite bg = (UISprite)tf.Find("bg").GetComponent("UISprite");
-		UISprite star = (UISprite)tf.Find("star").GetComponent<UISprite>();
-		UISprite iconLock = (UISprite)tf.Find("lock").GetComponent<UISprite>();
-		UILabel label = (UILabel)tf.Find("level").GetComponent<UILabel>();
-		UISprite cup = (UISprite)tf.Find("cup").GetComponent<UISprite>();
+		UISprite star = tf.Find("star").GetComponent<UISprite>();
+		UISprite iconLock = tf.Find("lock").GetComponent<UISprite>();
+		UILabel label = tf.Find("level").GetComponent<UILabel>();
+		UISprite cup = tf.Find("cup").GetComponent<UISprite>();
 		
 		label.text = "" + item.levelIndex;
 		label.material.color = Color.white;
@@ -161,8 +161,7 @@ public class LevelSmallManager : MonoBehaviour, OnItemClickerListener {
 			if (GameHelper.UNLOCKALL) {
 				data.locked = false;
 			}
-			DataLevel dataLevel;
-			dataLevel = LevelLoader.getNewLevel(i);
+			DataLevel dataLevel = LevelLoader.getNewLevel(i);
 			data.mapType = dataLevel.mapType;
 			data.starCount = data.locked ? -1 : (data.mapType == 0 ? GameVar.GetNewLevelSmallStarCount(i) : -1);
 			int score = GameVar.GetNewLevelHighestScore(i);

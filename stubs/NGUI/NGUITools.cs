@@ -26,7 +26,7 @@ public static class NGUITools
         for (Transform t = go.transform; t != null; t = t.parent)
         {
             T c = t.GetComponent<T>();
-            if ((Component)c != null)
+            if (c != null)
             {
                 return c;
             }
