@@ -529,13 +529,13 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     if (GameVar.gameResult == Var.PVP_RESULT_WIN)
                     {
 						GameVar.SaveCoins(GameVar.RewardCoin);
-                        string ss = PlayerPrefs.GetString("expTotal_");
-                        int before = ItemManager.GetLevelFromExp(int.Parse(ss));
+                        string expTotalBefore = PlayerPrefs.GetString("expTotal_");
+                        int before = ItemManager.GetLevelFromExp(int.Parse(expTotalBefore));
 
                         GameVar.SaveExp(GameVar.RewardExp);
 						
-                        string ss2 = PlayerPrefs.GetString("expTotal_");
-                        int after = ItemManager.GetLevelFromExp(int.Parse(ss2));
+                        string expTotalAfter = PlayerPrefs.GetString("expTotal_");
+                        int after = ItemManager.GetLevelFromExp(int.Parse(expTotalAfter));
                         if (after > before)
                         {
                         	RiseSdk.Instance.ShowAd("custom");
@@ -1389,8 +1389,8 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 {
                     GameVar.SetMatchResponse(null);
                     ItemManager.Instance().EnterMatch();
-                    UIButton rematchButton1 = this.panelVSOnlineGameOver.Find("btRematch").GetComponent<UIButton>();
-                    rematchButton1.isEnabled = false;
+                    UIButton rematchButton = this.panelVSOnlineGameOver.Find("btRematch").GetComponent<UIButton>();
+                    rematchButton.isEnabled = false;
                 }
                 break;
 
@@ -2026,9 +2026,9 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     }
                     else if (GameVar.gameMode == GameMode.VsOnline)
                     {
-                        UIButton btn2 = this.buttonNavigator.GetComponent<UIButton>();
-                        btn2.isEnabled = GameVar.bulleye_enabled;
-                        btn2.state = (!GameVar.bulleye_enabled) ? UIButtonColor.State.Disabled : UIButtonColor.State.Normal;
+                        UIButton navigatorButton = this.buttonNavigator.GetComponent<UIButton>();
+                        navigatorButton.isEnabled = GameVar.bulleye_enabled;
+                        navigatorButton.state = GameVar.bulleye_enabled ? UIButtonColor.State.Normal : UIButtonColor.State.Disabled;
                     }
                 }
                 else
@@ -2395,7 +2395,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         btReward.gameObject.SetActiveRecursively(false);
                         btlose.gameObject.SetActiveRecursively(true);
                         btWin.gameObject.SetActiveRecursively(false);
-                        btlose.transform.Find("TextScore").GetComponent<UILabel>().text = "" + "+ 2";
+                        btlose.transform.Find("TextScore").GetComponent<UILabel>().text = "+ 2";
                     }
                     GameVar.SetNewLevelHighestScore(GameVar.levelSmall, this.scoreTotalPlayer0);
                     this.UnEquipArrow();
